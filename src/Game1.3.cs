@@ -26,7 +26,7 @@ namespace Blaster
         private Vector2 Editor_GrabCoords_BR = new Vector2(0f, 0f);
         private string Editor_Last_Command = "Welcome to the editor!";
         private int G_Particle_Count = 0;
-        private bool G_XBOX_MODE = true;
+        private bool G_XBOX_MODE = false;
         private bool G_GAMETESTINGMODE = false;
         private int G_Frame_Counter = 0;
         private System.Random G_Random = new System.Random();

@@ -643,7 +643,7 @@ protected override void Draw(GameTime gameTime) {
             Draw_GAME_STATE_MENU_USERSETUP();
             break;
 
-        case GAME_STATE_INIT_AFTER_MAINMENU:
+        case GAME_STATE_GAME_INIT_AFTER_MAINMENU:
             Draw_GAME_STATE_INIT_AFTER_MAINMENU();
             break;
         

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Blaster.Tests
+{
+    /// <summary>
+    /// Drives Game1 through its own private members. MonoGame takes the first thread that
+    /// touches it as its UI thread, so every test body runs on one dedicated thread.
+    /// </summary>
+    public sealed class GameDriver
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+        private static List<Keys> HeldKeys => (List<Keys>)typeof(Keyboard).GetField("_keys", Any).GetValue(null);
+
+        static GameDriver()
+        {
+            new Thread(() => { foreach (var action in Work.GetConsumingEnumerable()) action(); }) { IsBackground = true }.Start();
+        }
+
+        public static void OnGameThread(Action body)
+        {
+            Exception error = null;
+            using var done = new ManualResetEventSlim();
+            Work.Add(() => { try { body(); } catch (Exception e) { error = e; } done.Set(); });
+            done.Wait();
+            if (error != null) ExceptionDispatchInfo.Throw(error);
+        }
+
+        public readonly Game1 Game = new Game1();
+
+        public GameDriver(bool initialize = true)
+        {
+            HeldKeys.Clear();
+            if (initialize) Call("Initialize");
+        }
+
+        public T Get<T>(string name) => (T)Field(name).GetValue(Game);
+
+        public void Set(string name, object value) => Field(name).SetValue(Game, value);
+
+        public object Call(string name, params object[] args)
+        {
+            var method = typeof(Game1).GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            try { return method.Invoke(Game, args); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Throw(e.InnerException); throw; }
+        }
+
+        public void Frame(int count = 1)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Call("Update", new GameTime());
+                Call("Draw", new GameTime());
+            }
+        }
+
+        public void Hold(params Keys[] keys) { HeldKeys.Clear(); HeldKeys.AddRange(keys); }
+
+        /// <summary>Holds the key for one frame, then lets it go for one.</summary>
+        public void Press(Keys key)
+        {
+            Hold(key);
+            Frame();
+            Hold();
+            Frame();
+        }
+
+        private static FieldInfo Field(string name) => typeof(Game1).GetField(name, Any);
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace Blaster.Tests
+{
+    public class StorageTests
+    {
+        [Fact]
+        public void SaveGame_RoundTripsThroughARealFileInTheContainer()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "blaster-" + Guid.NewGuid());
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+            GameDriver.OnGameThread(() =>
+            {
+                var game = new GameDriver(initialize: false);
+                game.Call("Select_StorageContainer");
+                game.Set("G_GameLevel", 7);
+                game.Set("Player_Lives", 3);
+                game.Call("Storage_Save_SaveGameData");
+                Assert.True(File.Exists(Path.Combine(home, "Blaster", "Blaster_savegame_Guest.sav")));
+
+                game.Set("G_GameLevel", 1);
+                game.Set("Player_Lives", 6);
+                game.Call("Storage_Load_SaveGameData");
+                Assert.Equal(7, game.Get<int>("G_GameLevel"));
+                Assert.Equal(3, game.Get<int>("Player_Lives"));
+            });
+        }
+    }
+}
