@@ -569,7 +569,7 @@ namespace Blaster
         protected override void LoadContent()
         {
             // Load the default font
-            font = Content.Load<SpriteFont>(@"..\Content\Fonts\smallText1");
+            font = Content.Load<SpriteFont>(@"..\Content\Fonts\SmallText1");
 
             // Create a new SpriteBatch, which can be used to draw textures
             spriteBatch = new SpriteBatch(GraphicsDevice);

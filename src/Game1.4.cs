@@ -66,7 +66,7 @@ namespace Blaster
 
             Textures[100] = Content.Load<Texture2D>("..\\Content\\Textures\\UI\\Hud_Texture_Sheet");
             Textures[102] = Content.Load<Texture2D>("..\\Content\\Textures\\UI\\Controller_Screen");
-            Textures[105] = Content.Load<Texture2D>("..\\Content\\Textures\\UI\\Menu_Spritesheet");
+            Textures[104] = Content.Load<Texture2D>("..\\Content\\Textures\\UI\\Menu_Spritesheet");
 
             Textures[106] = Content.Load<Texture2D>("..\\Content\\Textures\\UI\\brivevo_logo");
             Textures[107] = Content.Load<Texture2D>("..\\Content\\Textures\\UI\\Complete_Screen");

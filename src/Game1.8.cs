@@ -521,6 +521,7 @@ namespace Blaster
 
         private void Draw_StorageData()
         {
+            Print_Small(new Vector2(20, 690), G_Storage_Text, Color.White);
         }
 
         void Storage_Load_SaveGameData()

@@ -36,10 +36,14 @@ namespace Blaster.Tests
             if (error != null) ExceptionDispatchInfo.Throw(error);
         }
 
+        // Games are kept alive: a finalised SDL window would be destroyed from the GC's thread.
+        private static readonly List<Game1> Games = new List<Game1>();
+
         public readonly Game1 Game = new Game1();
 
         public GameDriver(bool initialize = true)
         {
+            Games.Add(Game);
             HeldKeys.Clear();
             if (initialize) Call("Initialize");
         }
