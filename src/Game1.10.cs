@@ -372,8 +372,8 @@ namespace Blaster
 
 
 
-            // When all six points are gone, reset the boss's health
-            if (Baddie_Data[BOSS_EyeCreature_EyeID_1].Health <= 0 & Baddie_Data[BOSS_EyeCreature_EyeID_2].Health <= 0 & Baddie_Data[BOSS_EyeCreature_EyeID_3].Health <= 0 & Baddie_Data[BOSS_EyeCreature_EyeID_4].Health <= 0 & Baddie_Data[BOSS_EyeCreature_EyeID_5].Health <= 0 & Baddie_Data[BOSS_EyeCreature_EyeID_6].Health <= 0)
+            // While any of the six points still lives, keep the boss's health pinned
+            if (Baddie_Data[BOSS_EyeCreature_EyeID_1].Health > 0 | Baddie_Data[BOSS_EyeCreature_EyeID_2].Health > 0 | Baddie_Data[BOSS_EyeCreature_EyeID_3].Health > 0 | Baddie_Data[BOSS_EyeCreature_EyeID_4].Health > 0 | Baddie_Data[BOSS_EyeCreature_EyeID_5].Health > 0 | Baddie_Data[BOSS_EyeCreature_EyeID_6].Health > 0)
             {
                 Baddie_Data[counter].Health = 300;
             }

@@ -28,12 +28,12 @@ namespace Blaster
             {
                 // The level name is used as a path fragment under Content\LevelData, with a .bad
                 // extension.
-                filepath = "Content\\LevelData\\" + LevelName + ".bad";
+                filepath = "Content/LevelData/" + LevelName + ".bad";
                 FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
                 using (BinaryReader binReader = new BinaryReader(fs))
                 {
                     long readdata = 0;
-                    for (int counter = 0; counter < 199; counter++ )
+                    for (int counter = 0; counter < BADDIE_MAX_DATA; counter++ )
                     {
                         // Each record is a little-endian Int64, the same format Save_BaddieData
                         // writes with BinaryWriter.
@@ -67,13 +67,13 @@ namespace Blaster
                 // in-game enemies.
                 Baddie_Classdata_To_RAW();
 
-                filepath = "Content\\LevelData\\" + LevelName + ".bad";
+                filepath = "Content/LevelData/" + LevelName + ".bad";
                 // FileMode.Create overwrites any existing file for this level.
                 FileStream fs = new FileStream(filepath, FileMode.Create);
                 using (BinaryWriter binWriter = new BinaryWriter(fs))
                 {
                     long readdata = 0;
-                    for (int counter = 0; counter < 399; counter++)
+                    for (int counter = 0; counter < BADDIE_MAX_DATA; counter++)
                     {
                         readdata = Baddie_Raw_Data[counter];
                         binWriter.Write(readdata);

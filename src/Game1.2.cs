@@ -345,6 +345,18 @@ namespace Blaster
         }
         private void Create_A_Particle_XP(int Particle_Class_XP_Value, Vector2 Coords)
         {
+            int Px = Find_Particle_Space();
+
+            Particle_Data[Px].TypeOfParticle = Particle_Class_XP_Value;
+            Particle_Data[Px].Image = 1;
+
+            // Above a CountDown of 70 it rises and grows, then slows and fades.
+            Particle_Data[Px].Coords = Coords;
+            Particle_Data[Px].CountDown = 100;
+            Particle_Data[Px].DirectionX = 1;
+            Particle_Data[Px].Size = 64;
+            Particle_Data[Px].Velocity = new Vector2(0, 0);
+            Particle_Data[Px].AlphaValue = 1.0f;
         }//End function
 
         private void Create_A_Particle_Switch_1(Vector2 Coords)

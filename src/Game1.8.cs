@@ -319,7 +319,7 @@ namespace Blaster
         /// </summary>
         public bool Load_LevelData(string LevelName)
         {
-            string Data_File_Name = "Content\\LevelData\\" + LevelName + ".map";
+            string Data_File_Name = "Content/LevelData/" + LevelName + ".map";
             FileStream Data_File_Stream;
             BinaryReader Data_File_Reader;
 
@@ -364,7 +364,7 @@ namespace Blaster
         /// </summary>
         public void Save_LevelData(string LevelName)
         {
-            string Data_File_Name = "Content\\LevelData\\" + LevelName + ".map";
+            string Data_File_Name = "Content/LevelData/" + LevelName + ".map";
             FileStream Data_File_Stream;
             BinaryWriter Data_File_Writer;
 

@@ -136,3 +136,35 @@ xwb += struct.pack('<ii', 0, len(CUES)) + WAVE_BANK.ljust(64, b'\0') + struct.pa
 xwb += b''.join(struct.pack('<iIiiii', 0, fmt, len(wave) * i, len(wave), 0, 0) for i in range(len(CUES)))
 assert len(xwb) == data_at
 out('Audio/Wave Bank.xwb', xwb + wave * len(CUES))
+
+# ---------------------------------------------------------------- Levels
+
+# A .map is 399 x 239 Int64 cells, Y outer. Low byte: layer-1 tile; bits 24-31: pickup; the high
+# word of cell (0,0) holds the player's start block as Sx (bits 16-23) and Sy (bits 8-15).
+MAP_W, MAP_H, FLOOR, SOLID, EXIT = 399, 239, 10, 1, 224
+START_X = 3
+
+def level(pickups=()):
+    cells = [[0] * MAP_W for _ in range(MAP_H)]
+    for x in range(MAP_W):
+        cells[FLOOR][x] = SOLID
+    for y in range(FLOOR - 3, FLOOR):
+        cells[y][0] = SOLID                     # a wall at the left edge
+    cells[FLOOR - 1][30] = EXIT
+    for x, pickup in pickups:
+        cells[FLOOR - 1][x] |= pickup << 24
+    cells[0][0] |= ((START_X << 16) | (FLOOR << 8)) << 32
+    return b''.join(struct.pack('<q', v) for row in cells for v in row)
+
+def baddies(placed=()):
+    """200 records as Baddie_Classdata_To_RAW packs them: image and facing low, X and Y high."""
+    records = [(image + ((face + 1) << 8)) | ((x + (y << 16)) << 32) for image, face, x, y in placed]
+    records += [0] * (200 - len(records))
+    return b''.join(struct.pack('<q', r) for r in records)
+
+# Level 1 meets one fuel (1), rifle ammo (16), crystal (112) and DNA (128), and two robots.
+out('LevelData/Level1.map', level([(6, 1), (8, 16), (10, 112), (12, 128)]))
+out('LevelData/Level1.bad', baddies([(1, -1, 18 * 64 + 32, FLOOR * 64), (1, -1, 22 * 64 + 32, FLOOR * 64)]))
+for n in range(2, 11):
+    out('LevelData/Level%d.map' % n, level())
+    out('LevelData/Level%d.bad' % n, baddies())

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -41,11 +42,31 @@ namespace Blaster.Tests
 
         public readonly Game1 Game = new Game1();
 
+        /// <summary>A fresh folder per game: the working directory with a copy of the level files,
+        /// and the local application data that holds the storage containers.</summary>
+        public readonly string Folder = Directory.CreateTempSubdirectory("blaster-").FullName;
+
         public GameDriver(bool initialize = true)
         {
             Games.Add(Game);
             HeldKeys.Clear();
+            string levels = Path.Combine(Folder, "Content", "LevelData");
+            Directory.CreateDirectory(levels);
+            foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Content", "LevelData")))
+                File.Copy(file, Path.Combine(levels, Path.GetFileName(file)));
+            Directory.SetCurrentDirectory(Folder);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Folder);
             if (initialize) Call("Initialize");
+        }
+
+        public string SaveFile => Path.Combine(Folder, "Blaster", "Blaster_savegame_Guest.sav");
+
+        /// <summary>From the main menu, with no save yet: START GAME, skip the intro with A.</summary>
+        public void StartNewGame()
+        {
+            Frame();
+            Press(Keys.Space);
+            Press(Keys.A);
         }
 
         public T Get<T>(string name) => (T)Field(name).GetValue(Game);
@@ -77,6 +98,17 @@ namespace Blaster.Tests
             Frame();
             Hold();
             Frame();
+        }
+
+        /// <summary>A field of one of Game1's nested data classes, such as a baddie or a particle.</summary>
+        public static T Of<T>(object item, string field) => (T)item.GetType().GetField(field).GetValue(item);
+
+        public static void SetOf(object item, string field, object value) => item.GetType().GetField(field).SetValue(item, value);
+
+        /// <summary>Runs frames until the condition holds, at most the given number.</summary>
+        public void FrameUntil(Func<bool> condition, int most = 600)
+        {
+            for (int i = 0; i < most && !condition(); i++) Frame();
         }
 
         private static FieldInfo Field(string name) => typeof(Game1).GetField(name, Any);

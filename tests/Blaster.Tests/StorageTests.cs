@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Xunit;
 
@@ -9,8 +8,6 @@ namespace Blaster.Tests
         [Fact]
         public void SaveGame_RoundTripsThroughARealFileInTheContainer()
         {
-            string home = Path.Combine(Path.GetTempPath(), "blaster-" + Guid.NewGuid());
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
             GameDriver.OnGameThread(() =>
             {
                 var game = new GameDriver(initialize: false);
@@ -18,7 +15,7 @@ namespace Blaster.Tests
                 game.Set("G_GameLevel", 7);
                 game.Set("Player_Lives", 3);
                 game.Call("Storage_Save_SaveGameData");
-                Assert.True(File.Exists(Path.Combine(home, "Blaster", "Blaster_savegame_Guest.sav")));
+                Assert.True(File.Exists(game.SaveFile));
 
                 game.Set("G_GameLevel", 1);
                 game.Set("Player_Lives", 6);
