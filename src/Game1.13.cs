@@ -560,7 +560,7 @@ namespace Blaster
             graphics.PreferredBackBufferWidth = 1280;
             graphics.PreferredBackBufferHeight = 720;
             graphics.IsFullScreen = false;
-            graphics.PreferMultiSampling = true;
+            graphics.PreferMultiSampling = false;
             // The window is fixed at 1280x720 and windowed, independent of the main game's
             // settings.
             graphics.ApplyChanges();
@@ -577,9 +577,9 @@ namespace Blaster
 
         protected override void Update(GameTime gameTime)
         {
-            // Only gamepad one's B button closes this screen. Without it, the window stays open
+            // Only gamepad one's Back button closes this screen. Without it, the window stays open
             // until it is closed.
-            if (GamePad.GetState(PlayerIndex.One).Buttons.B == ButtonState.Pressed) Exit();
+            if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed) Exit();
             base.Update(gameTime);
         }
 
@@ -605,18 +605,20 @@ namespace Blaster
         {
             // Only exceptions thrown while constructing or running Game1 reach the crash screen.
             // If the crash screen itself throws, that exception leaves Main.
+            Game1 main = null;
             try
             {
-                using (var game = new Game1())
-                    game.Run();
+                main = new Game1();
+                main.Run();
             }
             catch (Exception exception)
             {
-                // The failed game has already been disposed by its using block, so the crash
-                // screen starts from a fresh Game instance.
+                // The failed game is disposed only after the crash screen: MonoGame deletes a
+                // disposed game's GL context in the next game's run loop, after SDL has shut down.
                 using (var game = new CrashDebugGame(exception))
                     game.Run();
             }
+            main?.Dispose();
         }
     }
 }
