@@ -23,9 +23,12 @@ namespace Blaster.Tests
         private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
         private static List<Keys> HeldKeys => (List<Keys>)typeof(Keyboard).GetField("_keys", Any).GetValue(null);
 
+        private static readonly string Root = Directory.CreateTempSubdirectory("blaster-tests-").FullName;
+
         static GameDriver()
         {
             new Thread(() => { foreach (var action in Work.GetConsumingEnumerable()) action(); }) { IsBackground = true }.Start();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Root, true);
         }
 
         public static void OnGameThread(Action body)
@@ -44,7 +47,7 @@ namespace Blaster.Tests
 
         /// <summary>A fresh folder per game: the working directory with a copy of the level files,
         /// and the local application data that holds the storage containers.</summary>
-        public readonly string Folder = Directory.CreateTempSubdirectory("blaster-").FullName;
+        public readonly string Folder = Directory.CreateDirectory(Path.Combine(Root, Guid.NewGuid().ToString())).FullName;
 
         public GameDriver(bool initialize = true)
         {
