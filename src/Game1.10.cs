@@ -346,10 +346,9 @@ namespace Blaster
 
             EyeBall_Pos.X += Unit.X * Walk_Speed;
             EyeBall_Pos.X += (float)Math.Sin(MathHelper.ToRadians((G_Frame_Counter / 1)) + 90) * 1;
-            // The collision circle is centred at Coords - (0,-128), which is 128px below the
-            // coordinates because it subtracts a negative offset. This is unlike the player
-            // collision check, which uses 128px above.
-            if (Check_Map_Collision_RadiusArea(EyeBall_Pos - new Vector2(0, -128), 128) != 0)
+            // The collision circle is centred 128px above the coordinates, like the player
+            // collision check.
+            if (Check_Map_Collision_RadiusArea(EyeBall_Pos + new Vector2(0, -128), 128) != 0)
             {
                 EyeBall_Pos.X = Old_EyeBall_Pos.X;
             }
@@ -357,7 +356,7 @@ namespace Blaster
 
             EyeBall_Pos.Y += Unit.Y * Walk_Speed;
             EyeBall_Pos.Y += (float)Math.Sin(MathHelper.ToRadians((G_Frame_Counter * 2))) * 1.75f;
-            if (Check_Map_Collision_RadiusArea(EyeBall_Pos - new Vector2(0, -128), 128) != 0)
+            if (Check_Map_Collision_RadiusArea(EyeBall_Pos + new Vector2(0, -128), 128) != 0)
             {
                 EyeBall_Pos.Y = Old_EyeBall_Pos.Y;
             }

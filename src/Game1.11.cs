@@ -85,8 +85,8 @@ namespace Blaster
             }
             catch (Exception e)
             {
-                // The error is swallowed, so the caller is never told that a save failed.
-                string errormsg = e.Message;
+                // The error is shown as the editor's last command.
+                Editor_Last_Command = "Save failed: " + e.Message;
             }
         }
         #region DRAW A BADDIE
@@ -485,8 +485,8 @@ namespace Blaster
             int DegreeChecker = 0;
             while (DegreeChecker < (360))
             {
-                if (Check_Map_Collision(Check_px_py + new Vector2((float)Math.Sin(MathHelper.ToRadians(DegreeChecker) * RadiusToCheck / 2), (float)Math.Cos(MathHelper.ToRadians(DegreeChecker) * RadiusToCheck / 2))) != 0) { return 1; }
-                if (Check_Map_Collision(Check_px_py + new Vector2((float)Math.Sin(MathHelper.ToRadians(DegreeChecker) * RadiusToCheck), (float)Math.Cos(MathHelper.ToRadians(DegreeChecker) * RadiusToCheck))) != 0) { return 1; }
+                if (Check_Map_Collision(Check_px_py + new Vector2((float)Math.Sin(MathHelper.ToRadians(DegreeChecker)) * RadiusToCheck / 2, (float)Math.Cos(MathHelper.ToRadians(DegreeChecker)) * RadiusToCheck / 2)) != 0) { return 1; }
+                if (Check_Map_Collision(Check_px_py + new Vector2((float)Math.Sin(MathHelper.ToRadians(DegreeChecker)) * RadiusToCheck, (float)Math.Cos(MathHelper.ToRadians(DegreeChecker)) * RadiusToCheck)) != 0) { return 1; }
                 DegreeChecker += 10;
             }
             return 0;
@@ -593,7 +593,7 @@ namespace Blaster
             if (TotalSum == 0) return 0; // No Create
 
             // Set Pickup to Empty
-            RawMapData = RawMapData & 0xFFFFFF;
+            RawMapData = RawMapData & ~0xFF000000L;
             Map_Data[Block_X, Block_Y] = RawMapData;
 
             // Pickup, do appropriate action(s)
@@ -838,7 +838,7 @@ namespace Blaster
             // Isolate the Game Data
             MapData = MapData >> 32;
 
-            int SwValue = (int)(MapData & 0xFF000000) >> 24;
+            int SwValue = (int)((MapData & 0xFF000000) >> 24);
 
             return SwValue;
         }

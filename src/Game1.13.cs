@@ -344,7 +344,7 @@ namespace Blaster
         {
 
             Draw_Screen_FX1(GAME_STATE_MENU_MAIN, (float)0.0);
-            Draw_Sun_Anim(false);
+            Draw_Sun_Anim(true);
             // Texture 107 is drawn after the sun so that it layers on top.
             Draw_Screen_FX1(107, (float)0.0);
 

@@ -279,9 +279,9 @@ namespace Blaster {
         }
         private void Player_Weapon_Primary_GrenadeLauncher_Shoot() {
             Player_Gun_Angle = Player_Gun_Angle - 0.05f;
-            // The grenade launcher always aims up at -0.5 and fires once every 60 frames. Each
-            // shot adds 0.33 heat, so the fourth shot overheats it.
-            if (Player_Gun_Angle < -0.5f) {
+            // Unless aimed down, the grenade launcher aims up at -0.5 and fires once every 60
+            // frames. Each shot adds 0.33 heat, so the fourth shot overheats it.
+            if (Player_Gun_Angle < 0f) {
                 Player_Gun_Angle = -0.5f;
                 if (G_Frame_Counter % 60 == 0) {
                     Create_A_Particle_GrenadeLauncher_Bullet();
@@ -296,21 +296,19 @@ namespace Blaster {
             // own byte before ORing the new one in.
             Int64 L = Map_Data[Block_x,Block_y];
             if (Layer == 0) {
-                // 16711935 is 0xFF00FF, so this clears the layer 0 byte (bits 8-15) and keeps
-                // layers 1 and 2. Value is not masked, so anything above 255 spills into the next
-                // byte.
-                L = L & 16711935;
+                // This clears only the layer 0 byte (bits 8-15). Value is not masked, so anything
+                // above 255 spills into the next byte.
+                L = L & ~0x0000FF00L;
                 L = L | (Value << 8);
             }
             if (Layer == 1) {
-                // 16776960 is 0xFFFF00, so only the layer 1 byte (bits 0-7) is cleared.
-                L = L & 16776960;
+                // Only the layer 1 byte (bits 0-7) is cleared.
+                L = L & ~0x000000FFL;
                 L = L | (Value);
             }
             if (Layer == 2) {
-                // 65535 is 0x00FFFF, so this clears bits 16 and up. Layer 2 is replaced and layer
-                // 3 is dropped along with it.
-                L = L & 65535;
+                // Only the layer 2 byte (bits 16-23) is cleared, so layer 3 is kept.
+                L = L & ~0x00FF0000L;
                 L = L | (Value << (8 * 2));
             }
             if (Layer == 3) {

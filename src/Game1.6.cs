@@ -280,7 +280,7 @@ namespace Blaster
             if ((G_IntroAnim_Counter >= (GAME_STATE_MENU_USERSETUP * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (53 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "NEED CRYSTALS TO REPAIR SHIP";
-                float Radius = (G_IntroAnim_Counter - (12 * TimeBetweenAnimations));
+                float Radius = (G_IntroAnim_Counter - (GAME_STATE_MENU_USERSETUP * TimeBetweenAnimations));
                 Radius = Radius / (30f);
                 Draw_StoryBoard_Part(111, 0, 0, 0, 0, 512, 256, Radius);
                 Draw_StoryBoard_Part(111, 320, 128, 512, 0, 256, 128, Radius);
@@ -449,8 +449,8 @@ namespace Blaster
                 }
                 else
                 {
-                    // For i from 8 to 15 this picks frames 1 to 8 of the second sheet.
-                    Draw_StoryBoard_Frame(116, i - 7, new Vector2(0, 0));
+                    // For i from 8 to 15 this picks frames 0 to 7 of the second sheet.
+                    Draw_StoryBoard_Frame(116, i - 8, new Vector2(0, 0));
                 }
             }
             if ((G_IntroAnim_Counter >= (17 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (19 * TimeBetweenAnimations)))
@@ -468,7 +468,7 @@ namespace Blaster
                 }
                 else
                 {
-                    Draw_StoryBoard_Frame(116, i - 7, new Vector2(0, 0));
+                    Draw_StoryBoard_Frame(116, i - 8, new Vector2(0, 0));
                 }
             }
 

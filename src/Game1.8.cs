@@ -372,8 +372,7 @@ namespace Blaster
             long Map_Raw_Value = 0;
             int Map_X = 0, Map_Y = 0;
 
-            // Errors are caught and dropped, and the method gives the caller no way to see that
-            // the save failed.
+            // Errors are caught and shown as the editor's last command.
             try
             {
                 Data_File_Stream = new FileStream(Data_File_Name, FileMode.Create);
@@ -397,7 +396,7 @@ namespace Blaster
             }
             catch (Exception Err_Msg)
             {
-                string Err_Msg_Text = Err_Msg.Message;
+                Editor_Last_Command = "Save failed: " + Err_Msg.Message;
             }
         }
 

@@ -276,7 +276,7 @@ namespace Blaster
                 if ((Baddie_Data[counter].Face_Direction < 0 && tempDiff.X > 0) || (Baddie_Data[counter].Face_Direction > 0 && tempDiff.X < 0))
                 {
                     //Ramdom Fire UP
-                    if (G_Random.Next(1000) < 8000)
+                    if (G_Random.Next(1000) < 800)
                     {
                         // Two flames from the same point with X speeds 25 and 20 and Y speeds 2
                         // and 1, so the pair spreads slightly.

@@ -111,7 +111,7 @@ namespace Blaster
                     // The group is anchored at its bottom-right tile. The clicked cell gets the BR
                     // tile and the rest spread up and to the left, so TL sits (BR - TL) cells
                     // above and left of the mouse. Near the map's top or left edge this gives
-                    // negative indexes into Map_Data.
+                    // negative indexes, which Paste_A_Block skips.
                     Paste_A_Block(Mouse_Block_x + Group_x - (int)Editor_GrabCoords_BR.X, Mouse_Block_y + Group_y - (int)Editor_GrabCoords_BR.Y);
                 }
             }
@@ -120,6 +120,7 @@ namespace Blaster
 
         private void Paste_A_Block(int Mouse_Block_x, int Mouse_Block_y)
         {
+            if ((Mouse_Block_x < 0) | (Mouse_Block_y < 0)) return;
             long Map_Value = Map_Data[Mouse_Block_x, Mouse_Block_y];
 
             // Each map cell packs four 8-bit tile numbers: layer 1 in bits 0-7, layer 0 in bits
@@ -127,9 +128,9 @@ namespace Blaster
             // byte and adds the new image shifted into place. For example, image 5 on layer 0 over
             // a cell of 0x00030201 masks it to 0x00030001, then adds 5*256 to give 0x00030501.
             // This only stays packed while Editor_Block_Image is within 0..255.
-            if (Editor_Block_Layer == 0) { Map_Value = Map_Value & 16711935;  /*negative of 0000FF00*/ Map_Value = Map_Value + (Editor_Block_Image*256); }
-            if (Editor_Block_Layer == 1) { Map_Value = Map_Value & 16776960; /*negative of 000000FF*/ Map_Value = Map_Value + (Editor_Block_Image); }
-            if (Editor_Block_Layer == 2) { Map_Value = Map_Value & 65535; /*negative of 00FF0000*/ Map_Value = Map_Value + (Editor_Block_Image*256*256); }
+            if (Editor_Block_Layer == 0) { Map_Value = Map_Value & ~0x0000FF00L;  /*negative of 0000FF00*/ Map_Value = Map_Value + (Editor_Block_Image*256); }
+            if (Editor_Block_Layer == 1) { Map_Value = Map_Value & ~0x000000FFL; /*negative of 000000FF*/ Map_Value = Map_Value + (Editor_Block_Image); }
+            if (Editor_Block_Layer == 2) { Map_Value = Map_Value & ~0x00FF0000L; /*negative of 00FF0000*/ Map_Value = Map_Value + (Editor_Block_Image*256*256); }
             if (Editor_Block_Layer == 3) { Map_Value = Map_Value & 16777215; /*negative of FF000000*/ Map_Value = Map_Value + (Editor_Block_Image * 256 * 256 * 256); }
 
 
@@ -160,10 +161,12 @@ namespace Blaster
             int Mouse_Block_y = ((G_Map_Draw_Start_Y + Mouse_Current.Y) / 64);
 
 
-            // The mouse can leave the window and report negative coordinates, and this stops
-            // editing outside the map. Only the low side is checked here.
+            // The mouse can leave the window and report negative coordinates, or the view can
+            // scroll past the map's far edge, and this stops editing outside the map.
             if (Mouse_Block_x < 0) return;
             if (Mouse_Block_y < 0) return;
+            if (Mouse_Block_x >= MAP_WIDTH) return;
+            if (Mouse_Block_y >= MAP_HEIGHT) return;
 
             if(Game_State == GAME_STATE_EDITOR)
             {
@@ -238,6 +241,8 @@ namespace Blaster
 
                 if (Keys_Current.IsKeyDown(Keys.G) && Mouse_Current.LeftButton == ButtonState.Pressed && Mouse_Previous.LeftButton == ButtonState.Released)
                 {
+                    // Corners are taken only on the 512-pixel sheet, as the hovered pick is.
+                    if (Mouse_Current.X >= 512 | Mouse_Current.Y >= 512) return;
                     if (Editor_GrabCoords_ClickCounter == 0)
                     {
                         Editor_GrabCoords_ClickCounter = 1;
@@ -335,9 +340,9 @@ namespace Blaster
 
             if (Keys_Current.IsKeyDown(Keys.S))
             {
+                Editor_Last_Command = "Saved Level Data Level " + Editor_LevelNumber + "";
                 Save_LevelData("Level" + Editor_LevelNumber);
                 Save_BaddieData("Level" + Editor_LevelNumber);
-                Editor_Last_Command = "Saved Level Data Level " + Editor_LevelNumber + "";
             }
 
 
@@ -372,10 +377,10 @@ namespace Blaster
 
         private void Editor_Get_SxSySwNG()
         {
-            // This passes pixel coordinates offset by half a cell, rather than cell indexes. The
-            // Get/Set calls take pixels, matching Paste_A_Block's *64.
-            int Mouse_Block_x = (G_Map_Draw_Start_X + (Mouse_Current.X + 32));
-            int Mouse_Block_y = (G_Map_Draw_Start_Y + (Mouse_Current.Y + 32));
+            // This passes pixel coordinates, rather than cell indexes, of the cell that painting
+            // writes. The Get/Set calls take pixels, matching Paste_A_Block's *64.
+            int Mouse_Block_x = (G_Map_Draw_Start_X + Mouse_Current.X);
+            int Mouse_Block_y = (G_Map_Draw_Start_Y + Mouse_Current.Y);
 
             Editor_SxSyCoords = GetBlock_SxSy(Mouse_Block_x, Mouse_Block_y);
             Editor_Sw_Value = GetBlock_Sw(Mouse_Block_x, Mouse_Block_y);

@@ -58,6 +58,7 @@ namespace Blaster.Tests
             GameDriver.OnGameThread(() =>
             {
                 var game = Playing();
+                game.Call("SetBlock_NG", 6 * 64, 9 * 64, 6);
                 game.Hold(Keys.Right);
                 game.FrameUntil(() => game.Get<float>("Player_X") > 13 * 64);
                 Assert.Equal(1f, game.Get<float>("Player_Fuel"));
@@ -66,6 +67,7 @@ namespace Blaster.Tests
                 Assert.Equal(1, game.Get<int>("G_Total_Pickups_DNA"));
                 foreach (int x in new[] { 6, 8, 10, 12 })
                     Assert.Equal(0, (Cell(game, x, 9) >> 24) & 255);
+                Assert.Equal(6, game.Call("GetBlock_NG", 6 * 64, 9 * 64));
             });
         }
 
@@ -85,6 +87,11 @@ namespace Blaster.Tests
                 Assert.True(game.Get<float>("Player_Weapon_Ammo_Rifle") < 10f);
                 Assert.Contains(game.Get<Array>("Particle_Data").Cast<object>(),
                     p => GameDriver.Of<int>(p, "TypeOfParticle") == 60 && GameDriver.Of<int>(p, "Image") > 0);
+
+                game.Set("Player_Weapon_Primary", 3);
+                game.Set("Player_Weapon_Heat", 0f);
+                game.Frame(60);
+                Assert.True(game.Get<float>("Player_Weapon_Heat") > 0f);
             });
         }
 
@@ -226,7 +233,9 @@ namespace Blaster.Tests
                 Assert.Equal(500, game.Get<int>("Game_State"));
                 game.Press(Keys.OemCloseBrackets);
                 game.Set("Editor_Block_Image", 5);
+                game.Get<long[,]>("Map_Data")[10, 5] = 7L << 24;
                 game.Call("Paste_A_Block", 10, 5);
+                Assert.Equal(7, (Cell(game, 10, 5) >> 24) & 255);
                 Array baddies = game.Get<Array>("Baddie_Data");
                 object last = baddies.GetValue(199);
                 GameDriver.SetOf(last, "Image", 4);
@@ -250,13 +259,25 @@ namespace Blaster.Tests
                 Assert.Equal(4, GameDriver.Of<int>(restored, "Image"));
                 Assert.Equal(new Vector2(900, 640), GameDriver.Of<Vector2>(restored, "Coords"));
 
+                game.Set("Editor_GrabCoords_TL", Vector2.Zero);
+                game.Set("Editor_GrabCoords_BR", Vector2.One);
+                game.Call("Paste_Group_Blocks", 0, 0);
+                Assert.Equal(17, Cell(game, 0, 0) & 255);
+
+                game.Set("Editor_LevelNumber", 3);
+                string level3 = Path.Combine(game.Folder, "Content", "LevelData", "Level3.map");
+                File.Delete(level3);
+                Directory.CreateDirectory(level3);
+                game.Press(Keys.S);
+                Assert.StartsWith("Save failed", game.Get<string>("Editor_Last_Command"));
+
                 game.Press(Keys.F1);
                 Assert.Equal(Running, game.Get<int>("Game_State"));
             });
         }
 
         [Fact]
-        public void EyeCreatureBoss_IsPinnedWhileAnEyeLivesAndDiesOnceAllAreGone()
+        public void EyeCreatureBoss_WalksUntilAWallIsPinnedWhileAnEyeLivesAndDiesOnceAllAreGone()
         {
             GameDriver.OnGameThread(() =>
             {
@@ -264,6 +285,13 @@ namespace Blaster.Tests
                 int boss = (int)game.Call("Create_A_Baddie", 20, new Vector2(1500, 200));
                 object creature = game.Get<Array>("Baddie_Data").GetValue(boss);
                 game.Call("Update_Baddies_BOSS_Alien_EyeCreature", boss);
+                GameDriver.SetOf(creature, "Coords", new Vector2(1000, 600));
+                game.Call("Update_Baddies_BOSS_Alien_EyeCreature", boss);
+                Assert.NotEqual(1000f, GameDriver.Of<Vector2>(creature, "Coords").X);
+                GameDriver.SetOf(creature, "Coords", new Vector2(150, 600));
+                game.Call("Update_Baddies_BOSS_Alien_EyeCreature", boss);
+                Assert.Equal(150f, GameDriver.Of<Vector2>(creature, "Coords").X);
+
                 GameDriver.SetOf(creature, "Health", -1f);
                 game.Call("Update_Baddies_BOSS_Alien_EyeCreature", boss);
                 Assert.Equal(300f, GameDriver.Of<float>(creature, "Health"));
