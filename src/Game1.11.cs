@@ -21,8 +21,8 @@ namespace Blaster
         // Loads a the Baddie from a file, useful for unsaved levels
         public bool Load_BaddieData(string LevelName)
         {
-            // Returns false on any file or read error and then skips the conversion, so the
-            // current enemy class data is left as it was.
+            // Returns false on any file or read error, shown as the editor's last command, and
+            // then skips the conversion, so the current enemy class data is left as it was.
             string filepath;
             try
             {
@@ -47,7 +47,7 @@ namespace Blaster
             }
             catch (Exception e)
             {
-                string errormsg = e.Message;
+                Editor_Last_Command = "Load failed: " + e.Message;
                 return false;
             }
 

@@ -327,8 +327,9 @@ namespace Blaster
             long Map_Raw_Value = 0;
             int Map_X = 0, Map_Y = 0;
 
-            // Any failure, such as a missing file or a short read, returns false. Map_Data may
-            // then already hold part of the new level mixed with old data.
+            // Any failure, such as a missing file or a short read, returns false and is shown as
+            // the editor's last command. Map_Data may then already hold part of the new level
+            // mixed with old data.
             try
             {
                 Data_File_Stream = new FileStream(Data_File_Name, FileMode.Open, FileAccess.Read);
@@ -352,7 +353,7 @@ namespace Blaster
             }
             catch (Exception Err_Msg)
             {
-                string Err_Msg_Text = Err_Msg.Message;
+                Editor_Last_Command = "Load failed: " + Err_Msg.Message;
                 return false;
             }
             return true;

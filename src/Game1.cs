@@ -333,9 +333,9 @@ namespace Blaster
 
             if (Keys_Current.IsKeyDown(Keys.L))
             {
+                Editor_Last_Command = "Loaded Level Data Level " + Editor_LevelNumber + "";
                 Load_LevelData("Level" + Editor_LevelNumber);
                 Load_BaddieData("Level" + Editor_LevelNumber);
-                Editor_Last_Command = "Loaded Level Data Level " + Editor_LevelNumber + "";
             }
 
             if (Keys_Current.IsKeyDown(Keys.S))

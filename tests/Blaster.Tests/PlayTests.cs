@@ -270,6 +270,8 @@ namespace Blaster.Tests
                 Directory.CreateDirectory(level3);
                 game.Press(Keys.S);
                 Assert.StartsWith("Save failed", game.Get<string>("Editor_Last_Command"));
+                game.Press(Keys.L);
+                Assert.StartsWith("Load failed", game.Get<string>("Editor_Last_Command"));
 
                 game.Press(Keys.F1);
                 Assert.Equal(Running, game.Get<int>("Game_State"));
