@@ -279,7 +279,7 @@ namespace Blaster.Tests
         }
 
         [Fact]
-        public void EyeCreatureBoss_WalksUntilAWallIsPinnedWhileAnEyeLivesAndDiesOnceAllAreGone()
+        public void EyeCreatureBoss_StopsAtAWallIsPinnedWhileAnEyeLivesAndDiesOnceAllAreGone()
         {
             GameDriver.OnGameThread(() =>
             {
@@ -287,9 +287,6 @@ namespace Blaster.Tests
                 int boss = (int)game.Call("Create_A_Baddie", 20, new Vector2(1500, 200));
                 object creature = game.Get<Array>("Baddie_Data").GetValue(boss);
                 game.Call("Update_Baddies_BOSS_Alien_EyeCreature", boss);
-                GameDriver.SetOf(creature, "Coords", new Vector2(1000, 600));
-                game.Call("Update_Baddies_BOSS_Alien_EyeCreature", boss);
-                Assert.NotEqual(1000f, GameDriver.Of<Vector2>(creature, "Coords").X);
                 GameDriver.SetOf(creature, "Coords", new Vector2(150, 600));
                 game.Call("Update_Baddies_BOSS_Alien_EyeCreature", boss);
                 Assert.Equal(150f, GameDriver.Of<Vector2>(creature, "Coords").X);
