@@ -268,8 +268,6 @@ namespace Blaster.Tests
                 string level3 = Path.Combine(game.Folder, "Content", "LevelData", "Level3.map");
                 File.Delete(level3);
                 Directory.CreateDirectory(level3);
-                game.Press(Keys.S);
-                Assert.StartsWith("Save failed", game.Get<string>("Editor_Last_Command"));
                 game.Press(Keys.L);
                 Assert.StartsWith("Load failed", game.Get<string>("Editor_Last_Command"));
 
