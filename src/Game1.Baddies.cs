@@ -109,7 +109,7 @@ namespace Blaster
                 // the stored Coords, which are the position from before this frame's move.
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
             }
 
             // The last argument differs per kind (5 here, 20 for the track robots, 1 for slug and
@@ -211,7 +211,7 @@ namespace Blaster
             {
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
             }
 
             Check_Player_Collision(tempCoords, 48, 20);
@@ -305,7 +305,7 @@ namespace Blaster
             {
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
             }
 
             Check_Player_Collision(tempCoords, 48, 20);
@@ -389,7 +389,7 @@ namespace Blaster
             {
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
             }
 
             Check_Player_Collision(tempCoords, 48, 3);
@@ -455,7 +455,7 @@ namespace Blaster
                 Create_A_Particle_Baddie_Split_1(counter);
                 // XP value differs per kind: 2020 here, 2050 for the caterpillar, 2200 for the
                 // spider, 2100 for the rest.
-                Create_A_Particle_XP(2020, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_20XP, Baddie_Data[counter].Coords);
             }
 
             Check_Player_Collision(tempCoords, 48, 1);
@@ -523,7 +523,7 @@ namespace Blaster
             {
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2050, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_50XP, Baddie_Data[counter].Coords);
             }
 
             Check_Player_Collision(tempCoords, 48, 1);
@@ -601,7 +601,7 @@ namespace Blaster
             {
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
             }
 
             Check_Player_Collision(tempCoords, 48, 3);
@@ -665,8 +665,8 @@ namespace Blaster
                 Create_A_Particle_Baddie_Split_1(counter);
                 // The spider plays sound 460 before creating its XP; the green soldiers play it
                 // after, so the order only matters if either call depends on the other.
-                GameAudio.Play(460);
-                Create_A_Particle_XP(2200, Baddie_Data[counter].Coords);
+                GameAudio.Play(Audio.BADDIE_DEATH_1);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_200XP, Baddie_Data[counter].Coords);
             }
 
             Check_Player_Collision(tempCoords, 48, 3);
@@ -747,8 +747,8 @@ namespace Blaster
             {
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
-                GameAudio.Play(460);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
+                GameAudio.Play(Audio.BADDIE_DEATH_1);
             }
 
             Check_Player_Collision(tempCoords, 48, 3);
@@ -827,8 +827,8 @@ namespace Blaster
             {
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
-                GameAudio.Play(460);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
+                GameAudio.Play(Audio.BADDIE_DEATH_1);
             }
 
             Check_Player_Collision(tempCoords, 48, 3);
@@ -907,8 +907,8 @@ namespace Blaster
             {
                 tempImage = 0;//destroy sprite
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
-                GameAudio.Play(460);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
+                GameAudio.Play(Audio.BADDIE_DEATH_1);
             }
 
             Check_Player_Collision(tempCoords, 48, 3);

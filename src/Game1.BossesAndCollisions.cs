@@ -43,7 +43,7 @@ namespace Blaster
                 // because the baddie is no longer updated afterwards.
                 Image = 0;
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
             }
             else
             {
@@ -62,7 +62,7 @@ namespace Blaster
                         // the sound.
                         if (G_Random.Next(1000) < 130)
                         {
-                            if (G_Random.Next(1000) < 400) GameAudio.Play(210);
+                            if (G_Random.Next(1000) < 400) GameAudio.Play(Audio.WEAPON_RIFLE);
                             Create_A_Particle_Bullet_Baddie_1(Baddie_Data[counter].Coords + new Vector2(Face_Direction * 64, -85), new Vector2(Face_Direction * 10, 0.75f));
                         }
                     }
@@ -289,7 +289,7 @@ namespace Blaster
             {
                 Image = 0;
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords);
             }
 
 
@@ -383,8 +383,8 @@ namespace Blaster
             {
                 Image = 0;
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2400, Baddie_Data[counter].Coords + new Vector2(50, -20));
-                Create_A_Particle_XP(2100, Baddie_Data[counter].Coords + new Vector2(-50, -20));
+                Create_A_Particle_XP(Class_Particles.PARTICLE_400XP, Baddie_Data[counter].Coords + new Vector2(50, -20));
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, Baddie_Data[counter].Coords + new Vector2(-50, -20));
 
 
                 // Reset flag for next boss
@@ -426,7 +426,7 @@ namespace Blaster
                 // collision set, and it no longer hurts the player.
                 Baddie_Data[counter].Image = 22;
                 Create_A_Particle_Baddie_Split_1(counter);
-                Create_A_Particle_XP(2200, Baddie_Data[counter].Coords);
+                Create_A_Particle_XP(Class_Particles.PARTICLE_200XP, Baddie_Data[counter].Coords);
             }
             else
             {
@@ -497,7 +497,7 @@ namespace Blaster
 
                     Firing_Direction *= (25 + G_Random.Next(15));
 
-                    if (G_Random.Next(1000) < 750) GameAudio.Play(210);
+                    if (G_Random.Next(1000) < 750) GameAudio.Play(Audio.WEAPON_RIFLE);
 
 
                     // Four bullets share one direction at full, half, third and quarter speed,
@@ -787,7 +787,7 @@ namespace Blaster
                 // Later calls then return early through the Player_Death_Anim check.
                 if (Player_Health <= 0)
                 {
-                    GameAudio.Play(20);
+                    GameAudio.Play(Audio.PLAYER_DEATH);
                     Player_Death_Anim = 0;
                 }
 

@@ -132,254 +132,254 @@ namespace Blaster
             // A fresh Random is built each call, so the per-frame jitter below comes from a new
             // time-based seed, separate from G_Random.
             Random random = new Random();
-            this.G_Particle_Count = 0;
-            for (int index = 0; index < 1500; ++index)
+            G_Particle_Count = 0;
+            for (int index = 0; index < PARTICLE_MAX_DATA; ++index)
             {
-                if (this.Particle_Data[index].Image != 0 && this.Particle_Data[index].CountDown > 0)
+                if (Particle_Data[index].Image != 0 && Particle_Data[index].CountDown > 0)
                 {
                     // CountDown is decremented before the test, so a particle created with
                     // CountDown 1 expires on its first update and never moves.
-                    --this.Particle_Data[index].CountDown;
-                    if (this.Particle_Data[index].CountDown <= 0)
+                    --Particle_Data[index].CountDown;
+                    if (Particle_Data[index].CountDown <= 0)
                     {
-                        this.Particle_Data[index].Image = 0;
+                        Particle_Data[index].Image = 0;
                     }
                     else
                     {
-                        ++this.G_Particle_Count;
+                        ++G_Particle_Count;
                         // Velocity is applied first; the per-type blocks below then add their own
                         // drift on top, or change Velocity for the next frame.
-                        this.Particle_Data[index].Coords = this.Particle_Data[index].Coords + this.Particle_Data[index].Velocity;
-                        if (this.Particle_Data[index].TypeOfParticle == 30)
+                        Particle_Data[index].Coords = Particle_Data[index].Coords + Particle_Data[index].Velocity;
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_GUN_SMOKE_1)
                         {
                             // random.Next(-100, 100) / 45 is integer division, so the jitter is a
                             // whole number from -2 to 2, e.g. -100/45 = -2 and 99/45 = 2.
-                            this.Particle_Data[index].Coords.X = this.Particle_Data[index].Coords.X - (this.Particle_Data[index].DirectionX * 0.65f + (float)(random.Next(-100, 100) / 45));
-                            this.Particle_Data[index].Coords.Y = this.Particle_Data[index].Coords.Y - 1.7f;
+                            Particle_Data[index].Coords.X = Particle_Data[index].Coords.X - (Particle_Data[index].DirectionX * 0.65f + random.Next(-100, 100) / 45);
+                            Particle_Data[index].Coords.Y = Particle_Data[index].Coords.Y - 1.7f;
                             // Size grows about 2.2% per frame, so after 30 frames it is roughly
                             // 1.022^30 ≈ 1.92 times its start size.
-                            this.Particle_Data[index].Size *= 1.022f;
-                            if ((double)this.Particle_Data[index].Size < 1.0)
-                                this.Particle_Data[index].Size = 1f;
-                            this.Particle_Data[index].AlphaValue *= 0.9f;
+                            Particle_Data[index].Size *= 1.022f;
+                            if (Particle_Data[index].Size < 1.0f)
+                                Particle_Data[index].Size = 1f;
+                            Particle_Data[index].AlphaValue *= 0.9f;
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 50)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_JETPACK_1)
                         {
                             // In the last 19 frames the image switches to 1; from then on the
                             // branch below makes it rise and shrink instead of growing.
-                            if (this.Particle_Data[index].CountDown < 20)
-                                this.Particle_Data[index].Image = 1;
+                            if (Particle_Data[index].CountDown < 20)
+                                Particle_Data[index].Image = 1;
                             // Integer division by 25 gives a sideways jitter of -4 to 3 pixels.
-                            this.Particle_Data[index].Coords.X = this.Particle_Data[index].Coords.X - (this.Particle_Data[index].DirectionX * 0.6f + (float)(random.Next(-100, 100) / 25));
-                            if (this.Particle_Data[index].Image == 1)
+                            Particle_Data[index].Coords.X = Particle_Data[index].Coords.X - (Particle_Data[index].DirectionX * 0.6f + random.Next(-100, 100) / 25);
+                            if (Particle_Data[index].Image == 1)
                             {
-                                this.Particle_Data[index].Velocity.Y = this.Particle_Data[index].Velocity.Y - 0.4f;
-                                this.Particle_Data[index].Size *= 0.98808f;
+                                Particle_Data[index].Velocity.Y = Particle_Data[index].Velocity.Y - 0.4f;
+                                Particle_Data[index].Size *= 0.98808f;
                             }
                             else
-                                this.Particle_Data[index].Size *= 1.065f;
-                            if ((double)this.Particle_Data[index].Size < 1.0)
-                                this.Particle_Data[index].Size = 1f;
-                            this.Particle_Data[index].AlphaValue *= 0.9f;
+                                Particle_Data[index].Size *= 1.065f;
+                            if (Particle_Data[index].Size < 1.0f)
+                                Particle_Data[index].Size = 1f;
+                            Particle_Data[index].AlphaValue *= 0.9f;
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 95)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_FLAMETHROWER_FIRE_1)
                         {
                             // Dividing by 50f keeps this jitter fractional, from -2.0 up to 1.98.
-                            this.Particle_Data[index].Coords.Y = this.Particle_Data[index].Coords.Y + (float)(random.Next(-100, 100) / 50f);
-                            this.Particle_Data[index].Coords.Y = this.Particle_Data[index].Coords.Y + 0.07f;
-                            this.Particle_Data[index].Size *= 1.11f;
+                            Particle_Data[index].Coords.Y = Particle_Data[index].Coords.Y + random.Next(-100, 100) / 50f;
+                            Particle_Data[index].Coords.Y = Particle_Data[index].Coords.Y + 0.07f;
+                            Particle_Data[index].Size *= 1.11f;
                             // Grows 11% per frame but is capped at 96 so it cannot outgrow its
                             // 64-pixel source much.
-                            if ((double)this.Particle_Data[index].Size > 96.0)
-                                this.Particle_Data[index].Size = 96f;
-                            this.Particle_Data[index].AlphaValue *= 0.95f;
+                            if (Particle_Data[index].Size > 96.0f)
+                                Particle_Data[index].Size = 96f;
+                            Particle_Data[index].AlphaValue *= 0.95f;
                             // The vertical kick happens once, on the frame when CountDown reaches
                             // exactly 9.
-                            if (this.Particle_Data[index].CountDown == 9)
-                                this.Particle_Data[index].Velocity.Y = this.Particle_Data[index].Velocity.Y + (float)(random.Next(-100, 100) / 50f);
-                            if (this.Particle_Data[index].CountDown < 5)
+                            if (Particle_Data[index].CountDown == 9)
+                                Particle_Data[index].Velocity.Y = Particle_Data[index].Velocity.Y + random.Next(-100, 100) / 50f;
+                            if (Particle_Data[index].CountDown < 5)
                             {
-                                this.Particle_Data[index].Image = 1;
+                                Particle_Data[index].Image = 1;
                             }
                             // Hitting the map or a baddie ends the particle at once, even while
                             // CountDown is still positive. It is then dropped by the draw pass
                             // this frame, and by the live test from the next update on.
-                            if (this.Check_Map_Collision(this.Particle_Data[index].Coords) != 0)
+                            if (Check_Map_Collision(Particle_Data[index].Coords) != 0)
                             {
-                                this.Particle_Data[index].Image = 0;
+                                Particle_Data[index].Image = 0;
                             }
-                            if (this.Check_Baddie_Collision(this.Particle_Data[index].Coords, 64f, 4f) != -1)
+                            if (Check_Baddie_Collision(Particle_Data[index].Coords, 64f, 4f) != -1)
                             {
-                                this.Particle_Data[index].Image = 0;
+                                Particle_Data[index].Image = 0;
                             }
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 80)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_BADDIE_HIT_1)
                         {
                             // The image is re-rolled every frame to 3 or 4, because Next(0, 2)
                             // returns 0 or 1, which gives a flicker between two cells.
-                            this.Particle_Data[index].Image = 3 + this.G_Random.Next(0, 2);
-                            this.Particle_Data[index].Coords.X = this.Particle_Data[index].Coords.X - (this.Particle_Data[index].DirectionX * 0.65f + (float)(random.Next(-100, 100) / 45));
+                            Particle_Data[index].Image = 3 + G_Random.Next(0, 2);
+                            Particle_Data[index].Coords.X = Particle_Data[index].Coords.X - (Particle_Data[index].DirectionX * 0.65f + random.Next(-100, 100) / 45);
                             // Subtracting 0 leaves Y unchanged; vertical motion comes only from
                             // Velocity.
-                            this.Particle_Data[index].Coords.Y = this.Particle_Data[index].Coords.Y - 0f;
-                            this.Particle_Data[index].Size *= 1.062f;
-                            if ((double)this.Particle_Data[index].Size < 1.0)
-                                this.Particle_Data[index].Size = 1f;
-                            this.Particle_Data[index].AlphaValue *= 0.9f;
+                            Particle_Data[index].Coords.Y = Particle_Data[index].Coords.Y - 0f;
+                            Particle_Data[index].Size *= 1.062f;
+                            if (Particle_Data[index].Size < 1.0f)
+                                Particle_Data[index].Size = 1f;
+                            Particle_Data[index].AlphaValue *= 0.9f;
                         }
                         // Type 60 stops on a baddie or on the map, and type 70 stops on the player
                         // or on the map. Only the particle is removed here.
-                        if (this.Particle_Data[index].TypeOfParticle == 60)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_BULLET_1)
                         {
-                            if (this.Check_Baddie_Collision(this.Particle_Data[index].Coords, 64f, 10f) != -1)
+                            if (Check_Baddie_Collision(Particle_Data[index].Coords, 64f, 10f) != -1)
                             {
-                                this.Particle_Data[index].Image = 0;
+                                Particle_Data[index].Image = 0;
                             }
-                            if (this.Check_Map_Collision(this.Particle_Data[index].Coords) != 0)
+                            if (Check_Map_Collision(Particle_Data[index].Coords) != 0)
                             {
-                                this.Particle_Data[index].Image = 0;
+                                Particle_Data[index].Image = 0;
                             }
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 70)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_BULLET_BADDIE_1)
                         {
-                            if (this.Check_Player_Collision(this.Particle_Data[index].Coords, 60f, 5f) != -1)
+                            if (Check_Player_Collision(Particle_Data[index].Coords, 60f, 5f) != -1)
                             {
-                                this.Particle_Data[index].Image = 0;
+                                Particle_Data[index].Image = 0;
                             }
-                            if (this.Check_Map_Collision(this.Particle_Data[index].Coords) != 0)
+                            if (Check_Map_Collision(Particle_Data[index].Coords) != 0)
                             {
-                                this.Particle_Data[index].Image = 0;
+                                Particle_Data[index].Image = 0;
                             }
                         }
                         // Type 90 checks baddies only and uses a wider 30 setting, with no map
                         // check.
-                        if (this.Particle_Data[index].TypeOfParticle == 90 && this.Check_Baddie_Collision(this.Particle_Data[index].Coords, 64f, 30f) != -1)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_CRCULAR_SAW_1 && Check_Baddie_Collision(Particle_Data[index].Coords, 64f, 30f) != -1)
                         {
-                            this.Particle_Data[index].Image = 0;
+                            Particle_Data[index].Image = 0;
                         }
                         // Type 1000 adds 0.3 to its fall speed each frame, the same pull as type
                         // 61, and nothing else.
-                        if (this.Particle_Data[index].TypeOfParticle == 1000)
-                            this.Particle_Data[index].Velocity.Y = this.Particle_Data[index].Velocity.Y + 0.3f;
-                        if (this.Particle_Data[index].TypeOfParticle == 100)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_BADDIE_PARTS_1)
+                            Particle_Data[index].Velocity.Y = Particle_Data[index].Velocity.Y + 0.3f;
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_FIRE_1)
                         {
-                            if (this.Particle_Data[index].CountDown < 40)
-                                this.Particle_Data[index].Image = 1;
+                            if (Particle_Data[index].CountDown < 40)
+                                Particle_Data[index].Image = 1;
                             // The integer jitter from Next / 30 is -3 to 3, and it is converted to
                             // float only after the division.
-                            this.Particle_Data[index].Coords.X = this.Particle_Data[index].Coords.X - random.Next(-100, 100) / 30;
-                            this.Particle_Data[index].Coords.Y = this.Particle_Data[index].Coords.Y + 1.75f;
+                            Particle_Data[index].Coords.X = Particle_Data[index].Coords.X - random.Next(-100, 100) / 30;
+                            Particle_Data[index].Coords.Y = Particle_Data[index].Coords.Y + 1.75f;
                             // With a downward push of 1.75 per frame plus 0.6 added to the fall
                             // speed each frame, these particles fall faster every frame until they
                             // turn into image 1.
-                            this.Particle_Data[index].Velocity.Y = this.Particle_Data[index].Velocity.Y + 0.6f;
-                            this.Particle_Data[index].Size *= 0.99808f;
-                            if ((double)this.Particle_Data[index].Size < 1.0)
-                                this.Particle_Data[index].Size = 1f;
-                            this.Particle_Data[index].AlphaValue *= 0.9f;
+                            Particle_Data[index].Velocity.Y = Particle_Data[index].Velocity.Y + 0.6f;
+                            Particle_Data[index].Size *= 0.99808f;
+                            if (Particle_Data[index].Size < 1.0f)
+                                Particle_Data[index].Size = 1f;
+                            Particle_Data[index].AlphaValue *= 0.9f;
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 110)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_FIRE_2)
                         {
-                            if (this.Particle_Data[index].CountDown < 40)
-                                this.Particle_Data[index].Image = 1;
-                            this.Particle_Data[index].Coords.X = this.Particle_Data[index].Coords.X - random.Next(-100, 100) / 30;
-                            this.Particle_Data[index].Coords.Y = this.Particle_Data[index].Coords.Y + 1.75f;
-                            this.Particle_Data[index].Velocity.Y = this.Particle_Data[index].Velocity.Y + 0.6f;
-                            this.Particle_Data[index].Size *= 0.99808f;
-                            if ((double)this.Particle_Data[index].Size < 1.0)
-                                this.Particle_Data[index].Size = 1f;
-                            this.Particle_Data[index].AlphaValue *= 0.9f;
-                            if ((double)this.Particle_Data[index].AlphaValue > 0.5 && this.Check_Baddie_Collision(this.Particle_Data[index].Coords, 64f, 10f) != -1)
+                            if (Particle_Data[index].CountDown < 40)
+                                Particle_Data[index].Image = 1;
+                            Particle_Data[index].Coords.X = Particle_Data[index].Coords.X - random.Next(-100, 100) / 30;
+                            Particle_Data[index].Coords.Y = Particle_Data[index].Coords.Y + 1.75f;
+                            Particle_Data[index].Velocity.Y = Particle_Data[index].Velocity.Y + 0.6f;
+                            Particle_Data[index].Size *= 0.99808f;
+                            if (Particle_Data[index].Size < 1.0f)
+                                Particle_Data[index].Size = 1f;
+                            Particle_Data[index].AlphaValue *= 0.9f;
+                            if (Particle_Data[index].AlphaValue > 0.5f && Check_Baddie_Collision(Particle_Data[index].Coords, 64f, 10f) != -1)
                             {
                             }
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 120)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_FIRE_3)
                         {
-                            if (this.Particle_Data[index].CountDown < 40)
-                                this.Particle_Data[index].Image = 1;
-                            this.Particle_Data[index].Coords.X = this.Particle_Data[index].Coords.X - random.Next(-100, 100) / 30;
-                            this.Particle_Data[index].Coords.Y = this.Particle_Data[index].Coords.Y + 1.75f;
+                            if (Particle_Data[index].CountDown < 40)
+                                Particle_Data[index].Image = 1;
+                            Particle_Data[index].Coords.X = Particle_Data[index].Coords.X - random.Next(-100, 100) / 30;
+                            Particle_Data[index].Coords.Y = Particle_Data[index].Coords.Y + 1.75f;
                             // Type 120 grows and falls while it has its first image. Once
                             // CountDown drops below 40 and the image is 1, it slows sideways by 5%
                             // per frame, rises, shrinks, and can be collected by the player.
-                            if (this.Particle_Data[index].Image != 1)
+                            if (Particle_Data[index].Image != 1)
                             {
-                                this.Particle_Data[index].Velocity.Y = this.Particle_Data[index].Velocity.Y + 0.6f;
-                                this.Particle_Data[index].Size *= 1.095808f;
+                                Particle_Data[index].Velocity.Y = Particle_Data[index].Velocity.Y + 0.6f;
+                                Particle_Data[index].Size *= 1.095808f;
                             }
                             else
                             {
-                                this.Particle_Data[index].Velocity.X = this.Particle_Data[index].Velocity.X * 0.95f;
-                                this.Particle_Data[index].Velocity.Y = this.Particle_Data[index].Velocity.Y - 0.4f;
-                                this.Particle_Data[index].Size *= 0.98808f;
+                                Particle_Data[index].Velocity.X = Particle_Data[index].Velocity.X * 0.95f;
+                                Particle_Data[index].Velocity.Y = Particle_Data[index].Velocity.Y - 0.4f;
+                                Particle_Data[index].Size *= 0.98808f;
                             }
-                            if ((double)this.Particle_Data[index].Size < 1.0)
-                                this.Particle_Data[index].Size = 1f;
-                            this.Particle_Data[index].AlphaValue *= 0.9f;
-                            if (this.Particle_Data[index].Image == 1 && this.Check_Player_Collision(this.Particle_Data[index].Coords, 48f, 1f) != -1)
+                            if (Particle_Data[index].Size < 1.0f)
+                                Particle_Data[index].Size = 1f;
+                            Particle_Data[index].AlphaValue *= 0.9f;
+                            if (Particle_Data[index].Image == 1 && Check_Player_Collision(Particle_Data[index].Coords, 48f, 1f) != -1)
                             {
-                                this.Particle_Data[index].Image = 0;
+                                Particle_Data[index].Image = 0;
                             }
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 130)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_FIRE_BUNSEN)
                         {
-                            if (this.Particle_Data[index].CountDown < 5)
-                                this.Particle_Data[index].Image = 1;
-                            this.Particle_Data[index].Size *= 0.964f;
+                            if (Particle_Data[index].CountDown < 5)
+                                Particle_Data[index].Image = 1;
+                            Particle_Data[index].Size *= 0.964f;
                             // Shrinks about 3.6% per frame down to a floor of 18, so the Size
                             // above 36 test only holds in the early frames.
-                            if ((double)this.Particle_Data[index].Size < 18.0)
-                                this.Particle_Data[index].Size = 18f;
-                            this.Particle_Data[index].AlphaValue *= 0.95f;
-                            if ((double)this.Particle_Data[index].Size > 36.0 && this.Check_Player_Collision(this.Particle_Data[index].Coords, 48f, 20f) != -1)
+                            if (Particle_Data[index].Size < 18.0f)
+                                Particle_Data[index].Size = 18f;
+                            Particle_Data[index].AlphaValue *= 0.95f;
+                            if (Particle_Data[index].Size > 36.0f && Check_Player_Collision(Particle_Data[index].Coords, 48f, 20f) != -1)
                             {
                             }
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 61)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_BULLET_2)
                         {
-                            this.Particle_Data[index].Velocity.Y = this.Particle_Data[index].Velocity.Y + 0.3f;
+                            Particle_Data[index].Velocity.Y = Particle_Data[index].Velocity.Y + 0.3f;
                             // A trail particle is spawned every frame while the grenade flies. On
                             // map contact this particle is removed and a fireball is created at
                             // the same spot.
-                            this.Create_A_Particle_GrenadeLauncher_Bullet_Trail(this.Particle_Data[index].Coords);
-                            if (this.Check_Map_Collision(this.Particle_Data[index].Coords) != 0)
+                            Create_A_Particle_GrenadeLauncher_Bullet_Trail(Particle_Data[index].Coords);
+                            if (Check_Map_Collision(Particle_Data[index].Coords) != 0)
                             {
-                                this.Particle_Data[index].Image = 0;
-                                this.Create_A_Particle_FireBall_2(this.Particle_Data[index].Coords);
+                                Particle_Data[index].Image = 0;
+                                Create_A_Particle_FireBall_2(Particle_Data[index].Coords);
                             }
                         }
-                        if (this.Particle_Data[index].TypeOfParticle == 140)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_ORB_1)
                         {
                             // The target is a fixed screen point, (170, 635), converted to world
                             // space by adding the map scroll. The particle moves 3% of the
                             // remaining distance each frame, so it slows as it closes in and never
                             // quite arrives.
-                            Vector2 vector2 = new Vector2((float)(170 + this.G_Map_Draw_Start_X), (float)(635 + this.G_Map_Draw_Start_Y)) - this.Particle_Data[index].Coords;
-                            this.Particle_Data[index].Velocity = vector2 * 0.03f;
-                            this.Particle_Data[index].Size *= 0.985f;
-                            if ((double)this.Particle_Data[index].Size < 1.0)
-                                this.Particle_Data[index].Size = 1f;
-                            if (this.Particle_Data[index].CountDown < 30)
+                            Vector2 Difference = new Vector2(170 + G_Map_Draw_Start_X, 635 + G_Map_Draw_Start_Y) - Particle_Data[index].Coords;
+                            Particle_Data[index].Velocity = Difference * 0.03f;
+                            Particle_Data[index].Size *= 0.985f;
+                            if (Particle_Data[index].Size < 1.0f)
+                                Particle_Data[index].Size = 1f;
+                            if (Particle_Data[index].CountDown < 30)
                             {
-                                this.Particle_Data[index].AlphaValue *= 0.95f;
+                                Particle_Data[index].AlphaValue *= 0.95f;
                             }
                         }
                         // Types 2000 to 2999 rise with a speed tied to CountDown. Above 70 the
                         // speed is CountDown/100 and Size grows; from 70 down it halves to
                         // CountDown/200. At CountDown 100 the speed is 1.0 per frame, and at 70 it
                         // is 0.35.
-                        if (this.Particle_Data[index].TypeOfParticle >= 2000 && this.Particle_Data[index].TypeOfParticle <= 2999)
+                        if (Particle_Data[index].TypeOfParticle >= 2000 && Particle_Data[index].TypeOfParticle <= 2999)
                         {
-                            if (this.Particle_Data[index].CountDown <= 70)
+                            if (Particle_Data[index].CountDown <= 70)
                             {
-                                this.Particle_Data[index].Velocity.Y = -(float)(this.Particle_Data[index].CountDown / 200.0);
+                                Particle_Data[index].Velocity.Y = -Particle_Data[index].CountDown / 200f;
                             }
                             else
                             {
-                                this.Particle_Data[index].Velocity.Y = -(float)(this.Particle_Data[index].CountDown / 100.0);
-                                this.Particle_Data[index].Size *= 1.02f;
+                                Particle_Data[index].Velocity.Y = -Particle_Data[index].CountDown / 100f;
+                                Particle_Data[index].Size *= 1.02f;
                             }
-                            this.Particle_Data[index].AlphaValue *= 0.96f;
+                            Particle_Data[index].AlphaValue *= 0.96f;
                         }
                     }
                 }
@@ -391,99 +391,98 @@ namespace Blaster
         /// </summary>
         private void Draw_Particles()
         {
-            int index1 = 0;
-            int index2 = 0;
+            int TextureID = 0;
+            int Cell = 0;
             float rotation = 0f;
-            Random random = new Random();
             SpriteEffects effects = SpriteEffects.None;
-            int num1 = 0;
-            int num2 = 0;
+            int Screen_X = 0;
+            int Screen_Y = 0;
             int sourceX = 0;
             int sourceY = 0;
             int sourceWidth = 0;
             int sourceHeight = 0;
             int width = 0;
             int height = 0;
-            this.spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null);
-            for (int index3 = 0; index3 < 1500; ++index3)
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null);
+            for (int index = 0; index < PARTICLE_MAX_DATA; ++index)
             {
-                if (this.Particle_Data[index3].Image > 0)
+                if (Particle_Data[index].Image > 0)
                 {
                     // A positive DirectionX draws the sprite unflipped; zero or negative flips it.
-                    if (this.Particle_Data[index3].DirectionX > 0)
+                    if (Particle_Data[index].DirectionX > 0)
                         effects = SpriteEffects.None;
                     else
                         effects = SpriteEffects.FlipHorizontally;
                     // By default the sprite comes from texture 15, a sheet of 64x64 cells that is
                     // 16 cells wide. Cell Image-1 sits at column (Image-1)%16 and row
                     // (Image-1)/16, so Image 18 maps to cell 17, which is at x=64, y=64.
-                    index1 = 15;
-                    index2 = this.Particle_Data[index3].Image - 1;
+                    TextureID = 15;
+                    Cell = Particle_Data[index].Image - 1;
                     rotation = 0f;
-                    sourceX = index2 % 16 * 64;
-                    sourceY = index2 / 16 * 64;
+                    sourceX = Cell % 16 * 64;
+                    sourceY = Cell / 16 * 64;
                     sourceWidth = 64;
                     sourceHeight = 64;
                     // Particles are drawn square at Size pixels, truncated to an int.
-                    width = (int)this.Particle_Data[index3].Size;
+                    width = (int)Particle_Data[index].Size;
                     height = width;
-                    if (this.Particle_Data[index3].TypeOfParticle == 1000)
+                    if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_BADDIE_PARTS_1)
                     {
                         // Type 1000 ignores Image and always uses cell 170 of texture 70, which is
                         // at x=640, y=640. It spins as CountDown falls.
-                        index1 = 70;
-                        index2 = 170;
-                        rotation = (float)(this.Particle_Data[index3].CountDown / 4.0);
-                        sourceX = index2 % 16 * 64;
-                        sourceY = index2 / 16 * 64;
+                        TextureID = 70;
+                        Cell = 170;
+                        rotation = Particle_Data[index].CountDown / 4f;
+                        sourceX = Cell % 16 * 64;
+                        sourceY = Cell / 16 * 64;
                     }
-                    if (this.Particle_Data[index3].TypeOfParticle == 140)
+                    if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_ORB_1)
                     {
-                        index1 = 15;
-                        index2 = 20;
-                        rotation = (float)(this.Particle_Data[index3].CountDown / 4.0);
-                        // Type 140 uses the fixed cell at (128, 0) on texture 15. The index2 value
+                        TextureID = 15;
+                        Cell = 20;
+                        rotation = Particle_Data[index].CountDown / 4f;
+                        // Type 140 uses the fixed cell at (128, 0) on texture 15. The Cell value
                         // set here is not used again.
                         sourceX = 128;
                         sourceY = 0;
                         sourceWidth = 64;
                         sourceHeight = 64;
                     }
-                    if (this.Particle_Data[index3].TypeOfParticle >= 2000 && this.Particle_Data[index3].TypeOfParticle <= 2999)
+                    if (Particle_Data[index].TypeOfParticle >= 2000 && Particle_Data[index].TypeOfParticle <= 2999)
                     {
                         // Types 2000 to 2999 take rectangles from texture 104, and the exact type
                         // chooses which one. The sprite is drawn at 75% of the source size, so
                         // 84x46 becomes 63x34.
-                        index1 = 104;
-                        index2 = 0;
+                        TextureID = 104;
+                        Cell = 0;
                         rotation = 0f;
                         sourceX = 730;
                         sourceY = 325;
                         sourceWidth = 84;
                         sourceHeight = 46;
-                        if (this.Particle_Data[index3].TypeOfParticle == 2020)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_20XP)
                         {
                             sourceX = 255;
                             sourceY = 325;
                             sourceWidth = 60;
                         }
-                        if (this.Particle_Data[index3].TypeOfParticle == 2050)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_50XP)
                         {
                             sourceX = 393;
                             sourceY = 325;
                             sourceWidth = 56;
                         }
-                        if (this.Particle_Data[index3].TypeOfParticle == 2100)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_100XP)
                         {
                             sourceX = 530;
                             sourceY = 325;
                         }
-                        if (this.Particle_Data[index3].TypeOfParticle == 2200)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_200XP)
                         {
                             sourceX = 725;
                             sourceY = 325;
                         }
-                        if (this.Particle_Data[index3].TypeOfParticle == 2400)
+                        if (Particle_Data[index].TypeOfParticle == Class_Particles.PARTICLE_400XP)
                         {
                             sourceX = 28;
                             sourceY = 396;
@@ -491,19 +490,18 @@ namespace Blaster
                         width = (int)(sourceWidth * 0.75f);
                         height = (int)(sourceHeight * 0.75f);
                     }
-                    Color white = Color.White;
                     // Multiplying white by AlphaValue fades the whole sprite, which suits the
                     // premultiplied AlphaBlend state used here.
-                    Color color = white * this.Particle_Data[index3].AlphaValue;
-                    num1 = (int)this.Particle_Data[index3].Coords.X - this.G_Map_Draw_Start_X;
-                    num2 = (int)this.Particle_Data[index3].Coords.Y - this.G_Map_Draw_Start_Y;
+                    Color color = Color.White * Particle_Data[index].AlphaValue;
+                    Screen_X = (int)Particle_Data[index].Coords.X - G_Map_Draw_Start_X;
+                    Screen_Y = (int)Particle_Data[index].Coords.Y - G_Map_Draw_Start_Y;
                     // The origin (32, 32) is in source pixels. It is the centre of a 64x64 cell,
                     // so Coords marks the sprite centre and rotation turns about it. For the wider
                     // score rectangles it sits off-centre.
-                    this.spriteBatch.Draw(this.Textures[index1], new Rectangle(num1, num2, width, height), new Rectangle?(new Rectangle(sourceX, sourceY, sourceWidth, sourceHeight)), color, rotation, new Vector2(32f, 32f), effects, 0.0f);
+                    spriteBatch.Draw(Textures[TextureID], new Rectangle(Screen_X, Screen_Y, width, height), new Rectangle(sourceX, sourceY, sourceWidth, sourceHeight), color, rotation, new Vector2(32f, 32f), effects, 0.0f);
                 }
             }
-            this.spriteBatch.End();
+            spriteBatch.End();
         }
         /// <summary>
         /// Called once by XNA before LoadContent. The map array, baddies and particle slots must
@@ -511,36 +509,36 @@ namespace Blaster
         /// </summary>
         protected override void Initialize()
         {
-            if (!this.G_XBOX_MODE)
+            if (!G_XBOX_MODE)
             {
                 // Outside console mode, play starts in state 20 instead of the default 5.
-                this.Game_State = 20;
+                Game_State = GAME_STATE_MENU_MAIN;
             }
-            this.Initialize_Storage();
-            this.GameAudio = new Game1.Audio();
-            this.GameAudio.Init();
+            Initialize_Storage();
+            GameAudio = new Audio();
+            GameAudio.Init();
             // The map grid is 400 by 240 cells.
-            this.Map_Data = new long[400, 240];
-            this.Create_Baddies();
-            this.Create_Particles_Setup();
+            Map_Data = new long[MAP_WIDTH, MAP_HEIGHT];
+            Create_Baddies();
+            Create_Particles_Setup();
             // SpriteBatch needs the graphics device, which exists by this point in Initialize. The
             // 150 texture slots are allocated empty here and filled later.
-            this.spriteBatch = new SpriteBatch(this.GraphicsDevice);
-            this.Textures = new Texture2D[150];
+            spriteBatch = new SpriteBatch(GraphicsDevice);
+            Textures = new Texture2D[150];
             // base.Initialize is called last because it triggers LoadContent, which needs the
             // arrays above.
             base.Initialize();
         }
         public Game1()
         {
-            this.graphics = new GraphicsDeviceManager(this);
-            this.Content.RootDirectory = "Content";
+            graphics = new GraphicsDeviceManager(this);
+            Content.RootDirectory = "Content";
             // Requests a 1280x720 windowed back buffer, which matches the starting player position
             // of (640, 360) at the screen centre.
-            this.graphics.PreferredBackBufferWidth = 1280;
-            this.graphics.PreferredBackBufferHeight = 720;
-            this.graphics.IsFullScreen = false;
-            this.graphics.ApplyChanges();
+            graphics.PreferredBackBufferWidth = SCREEN_WIDTH_ACTUAL;
+            graphics.PreferredBackBufferHeight = SCREEN_HEIGHT_ACTUAL;
+            graphics.IsFullScreen = false;
+            graphics.ApplyChanges();
         }
     }
 }

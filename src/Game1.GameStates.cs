@@ -172,14 +172,14 @@ namespace Blaster
                 G_Menu_SelectedOption--;
                 // Selection wraps within 1 to 2.
                 if (G_Menu_SelectedOption < 1) G_Menu_SelectedOption = 2;
-                GameAudio.Play(110);
+                GameAudio.Play(Audio.MENU_UP);
             }
 
             if (Check_Input_Clicked_Keyboard(Keys.Down) | Check_Input_Clicked_Joypad(Buttons.LeftThumbstickDown) | Check_Input_Clicked_Joypad(Buttons.DPadDown))
             {
                 G_Menu_SelectedOption++;
                 if (G_Menu_SelectedOption > 2) G_Menu_SelectedOption = 1;
-                GameAudio.Play(120);
+                GameAudio.Play(Audio.MENU_DOWN);
             }
 
             // Option 1 continues from the saved game data.
@@ -308,7 +308,7 @@ namespace Blaster
             // The countdown keeps decreasing past zero. Only the frame where it equals exactly 0
             // plays the start sound, so the sound fires once.
             GameStarting_Countdown--;
-            if (GameStarting_Countdown == 0) GameAudio.Play(400);
+            if (GameStarting_Countdown == 0) GameAudio.Play(Audio.GAME_BEGIN);
 
         }
 
@@ -350,14 +350,14 @@ namespace Blaster
                 // Selection wraps within 1 to 4.
                 if (G_Menu_SelectedOption > 1) G_Menu_SelectedOption--;
                 else G_Menu_SelectedOption = 4;
-                GameAudio.Play(110);
+                GameAudio.Play(Audio.MENU_UP);
             }
 
             if (Check_Input_Clicked_Keyboard(Keys.Down) | Check_Input_Clicked_Joypad(Buttons.LeftThumbstickDown) | Check_Input_Clicked_Joypad(Buttons.DPadDown))
             {
                 if (G_Menu_SelectedOption < 4) G_Menu_SelectedOption++;
                 else G_Menu_SelectedOption = 1;
-                GameAudio.Play(120);
+                GameAudio.Play(Audio.MENU_DOWN);
             }
 
             if (G_Menu_SelectedOption == 1 && Check_Input_Clicked_Joypad_or_Keyboard(Buttons.A, Keys.A))
@@ -475,7 +475,7 @@ namespace Blaster
                 if (Player_Lives <= 0)
                 {
                     //Play retro arcade game over sound
-                    GameAudio.Play(410);
+                    GameAudio.Play(Audio.GAME_GAMEOVER);
                     Game_State = GAME_STATE_GAME_OVER;
                     // Lives are clamped so game over never shows a negative count.
                     Player_Lives = 0;

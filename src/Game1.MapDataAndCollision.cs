@@ -604,7 +604,7 @@ namespace Blaster
                 // changes anything.
                 Player_Fuel = 1; // Instant Max Fuel
                 if (Player_Fuel > 1.0f) { Player_Fuel = 1.0f; }
-                Create_A_Particle_XP(2020, new Vector2(Player_X, Player_Y - 64));
+                Create_A_Particle_XP(Class_Particles.PARTICLE_20XP, new Vector2(Player_X, Player_Y - 64));
             }
 
             // Gold Peter
@@ -659,7 +659,7 @@ namespace Blaster
             if (TotalSum == 112)
             {
                 G_Total_Pickups_Crystals++;
-                Create_A_Particle_XP(2100, new Vector2(Player_X, Player_Y - 64));
+                Create_A_Particle_XP(Class_Particles.PARTICLE_100XP, new Vector2(Player_X, Player_Y - 64));
             }
 
             // DNA
@@ -672,7 +672,7 @@ namespace Blaster
                 if (Player_Shield > 100) { Player_Shield = 100; }
             }
             // Plays for every nonzero pickup id, including ids with no branch above.
-            GameAudio.Play(450);
+            GameAudio.Play(Audio.GAME_COLLECT_1);
 
             return TotalSum;
         }

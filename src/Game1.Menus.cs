@@ -173,7 +173,7 @@ namespace Blaster
 
             if (Check_Input_Clicked_Joypad_or_Keyboard(Buttons.A, Keys.Space))
             {
-                GameAudio.Play(140);
+                GameAudio.Play(Audio.MENU_BACK);
 
                 if (G_Menu_SelectedOption == 1)
                 {
@@ -208,7 +208,7 @@ namespace Blaster
                 if (G_Menu_SelectedOption < 1) G_Menu_SelectedOption = 5 ;
 
                 //play a blip sound effect here for menu
-                GameAudio.Play(110);
+                GameAudio.Play(Audio.MENU_UP);
 
                 Rumble_Menu_Options();
             }
@@ -219,7 +219,7 @@ namespace Blaster
                 if (G_Menu_SelectedOption > 5) G_Menu_SelectedOption = 1;
 
                 //play a blip sound effect here for menu
-                GameAudio.Play(120);
+                GameAudio.Play(Audio.MENU_DOWN);
 
                 Rumble_Menu_Options();
             }

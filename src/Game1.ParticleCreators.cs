@@ -125,7 +125,7 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            Particle_Data[Px].TypeOfParticle = 60;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_BULLET_1;
             Particle_Data[Px].Image = 27;//25 large red blaze, 26 large blue blaze 27 standard blaze
 
             // do the bullet spawn x/y starting pos
@@ -150,7 +150,7 @@ namespace Blaster
             int Direction = 1;
             if (BulletDirection.X < 0) Direction = -1;
             int Px = Find_Particle_Space();
-            Particle_Data[Px].TypeOfParticle = 70;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_BULLET_BADDIE_1;
             Particle_Data[Px].Image = 4;
             Particle_Data[Px].Coords = Coords;
             Particle_Data[Px].CountDown = 80;
@@ -167,7 +167,7 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            Particle_Data[Px].TypeOfParticle = 80;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_BADDIE_HIT_1;
             Particle_Data[Px].Image = 1;
 
             // do the bullet spawn x/y starting pos
@@ -187,17 +187,14 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            // TypeOfParticle and Size take their values from game-state and animation constants
-            // here; the particle handler matches on those numbers, so changing either constant
-            // also changes this particle.
-            Particle_Data[Px].TypeOfParticle = GAME_STATE_GAME_INIT_AFTER_MAINMENU;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_CRCULAR_SAW_1;
             Particle_Data[Px].Image = 11;
 
             // do the bullet spawn x/y starting pos
             Particle_Data[Px].Coords = new Vector2(Player_X + (Player_Direction_X) * 40, Player_Y - 56);
             Particle_Data[Px].CountDown = 3;
             Particle_Data[Px].DirectionX = Player_Direction_X;
-            Particle_Data[Px].Size = MAX_PLAYER_ANIM_WALK_FRAME;
+            Particle_Data[Px].Size = 16;
             Particle_Data[Px].Velocity = new Vector2(0, 0);
             Particle_Data[Px].AlphaValue = 1.0f;
         }
@@ -209,7 +206,7 @@ namespace Blaster
             int Px = Find_Particle_Space();
 
             // Same type value as the grenade trail below, so both take the same update path.
-            Particle_Data[Px].TypeOfParticle = GAME_STATE_GAME_INTRO;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_FIRE_1;
             Particle_Data[Px].Image = 14;
 
             // do the bullet spawn x/y starting pos
@@ -227,7 +224,7 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            Particle_Data[Px].TypeOfParticle = GAME_STATE_GAME_RUNNING;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_FIRE_2;
             Particle_Data[Px].Image = 14;
 
             // do the bullet spawn x/y starting pos
@@ -244,7 +241,7 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            Particle_Data[Px].TypeOfParticle = GAME_STATE_GAME_PAUSED;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_FIRE_3;
             Particle_Data[Px].Image = 14;
 
             // do the bullet spawn x/y starting pos
@@ -263,7 +260,7 @@ namespace Blaster
 
             // Shares its type value with Create_A_Particle_Fire_3 and differs only in image, size
             // and random spread.
-            Particle_Data[Px].TypeOfParticle = GAME_STATE_GAME_PAUSED;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_FIRE_3;
             Particle_Data[Px].Image = 3;
 
             // do the bullet spawn x/y starting pos
@@ -280,7 +277,7 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            Particle_Data[Px].TypeOfParticle = GAME_STATE_GAME_PLAYER_DIED;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_FIRE_BUNSEN;
             Particle_Data[Px].Image = 13;
 
             // do the bullet spawn x/y starting pos
@@ -298,7 +295,7 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            Particle_Data[Px].TypeOfParticle = 61;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_BULLET_2;
             Particle_Data[Px].Image = 2;
 
             // do the bullet spawn x/y starting pos
@@ -316,7 +313,7 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            Particle_Data[Px].TypeOfParticle = GAME_STATE_GAME_INTRO;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_FIRE_1;
             Particle_Data[Px].Image = 14;
 
             // do the bullet spawn x/y starting pos
@@ -332,7 +329,7 @@ namespace Blaster
         {
             int Px = Find_Particle_Space();
 
-            Particle_Data[Px].TypeOfParticle = GAME_STATE_GAME_OVER;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_ORB_1;
             Particle_Data[Px].Image = 1;
 
             // do the bullet spawn x/y starting pos
@@ -391,7 +388,7 @@ namespace Blaster
                 Px = Find_Particle_Space();
 
                 // The dust and the player bullet trail share this type value.
-                Particle_Data[Px].TypeOfParticle = GAME_STATE_MENU_CONTROLS;
+                Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_GUN_SMOKE_1;
                 Particle_Data[Px].Image = 1;
 
                 // do the bullet spawn x/y starting pos
@@ -415,7 +412,7 @@ namespace Blaster
             {
                 Px = Find_Particle_Space();
 
-                Particle_Data[Px].TypeOfParticle = GAME_STATE_MENU_CONTROLS;
+                Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_GUN_SMOKE_1;
                 Particle_Data[Px].Image = 1;
 
                 // do the bullet spawn x/y starting pos
@@ -455,7 +452,7 @@ namespace Blaster
 
             // Type 1000 marks a chunk that draws with the baddie's own image, copied at spawn
             // time.
-            Particle_Data[Px].TypeOfParticle = 1000;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_BADDIE_PARTS_1;
             Particle_Data[Px].Image = Baddie_Data[Baddie_Ref].Image;
 
             // do the bullet spawn x/y starting pos

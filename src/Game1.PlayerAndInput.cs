@@ -73,7 +73,7 @@ namespace Blaster {
                     // to -10 so that regeneration cannot bring it back above zero before the death
                     // logic takes over.
                     if (Player_Health <= 0) {
-                        GameAudio.Play(20);
+                        GameAudio.Play(Audio.PLAYER_DEATH);
                         Player_Death_Anim = 0;
                         Player_Health = -10f;
                     }
@@ -96,7 +96,7 @@ namespace Blaster {
                     // 0 keeps later frames quiet, but the respawn point still updates every frame
                     // the player stands on the tile.
                     if (GetBlock_Sw(Player_X, Player_Y - 32) != 0) {
-                        GameAudio.Play(450);
+                        GameAudio.Play(Audio.GAME_COLLECT_1);
                         Rumble_Player_CheckPoint();
                     }
                     SetBlock_Sw(Player_X, Player_Y - 32, 0);
@@ -120,7 +120,7 @@ namespace Blaster {
                     // it does not keep running.
                     Player_EndOfLevel_Anim++;
                     if (Player_EndOfLevel_Anim % 10 == 0) {
-                        Create_A_Particle_XP(2020, new Vector2(Player_X + (G_Random.Next(64) - 32), Player_Y - 64 - G_Random.Next(32)));
+                        Create_A_Particle_XP(Class_Particles.PARTICLE_20XP, new Vector2(Player_X + (G_Random.Next(64) - 32), Player_Y - 64 - G_Random.Next(32)));
                     }
                     if (Player_EndOfLevel_Anim > 40) {
                         Player_EndOfLevel_Anim = -1;
@@ -217,7 +217,7 @@ namespace Blaster {
             // frame rate of the input.
             if (G_Frame_Counter % 4 == 0) {
                 Rumble_Shoot_Rifle();
-                GameAudio.Play(210);
+                GameAudio.Play(Audio.WEAPON_RIFLE);
                 Player_Weapon_Ammo_Rifle--;
                 Create_A_Particle_Bullet_Player();
             }
@@ -429,7 +429,7 @@ namespace Blaster {
                     Set_A_Block((Int32)Player_X / 64, (Int32)(Player_Y - 24) / 64, 1, 254);
                     //Add Back with GetValue
                     SetBlock_SxSy((Int32)Player_X, (Int32)Player_Y - 24, xy);
-                    GameAudio.Play(420);
+                    GameAudio.Play(Audio.GAME_SWITCH_1);
                     Create_A_Particle_Switch_1(new Vector2(Player_X, Player_Y - 32));
                 }
                 if (Block_Value == 254) {
@@ -443,7 +443,7 @@ namespace Blaster {
                     Set_A_Block((Int32)Player_X / 64, (Int32)(Player_Y - 24) / 64, 1, 253);
                     //Add Back with GetValue
                     SetBlock_SxSy((Int32)Player_X, (Int32)Player_Y - 24, xy);
-                    GameAudio.Play(430);
+                    GameAudio.Play(Audio.GAME_SWITCH_2);
                     Create_A_Particle_Switch_1(new Vector2(Player_X, Player_Y - 32));
                 }
             }
@@ -607,7 +607,7 @@ namespace Blaster {
             if (Player_Anim_Walk_Frame > MAX_PLAYER_ANIM_WALK_FRAME) Player_Anim_Walk_Frame -= MAX_PLAYER_ANIM_WALK_FRAME;
             Int32 I = (Int32)(Player_Anim_Walk_Frame / 4);
             if (I == 2 & Player_OnGround != 0) {
-                GameAudio.Play(10);
+                GameAudio.Play(Audio.PLAYER_FOOTSTEPS);
             }
         }
 

@@ -562,9 +562,9 @@ namespace Blaster
             // same tick get the same image.
             Random Rand = new Random();
 
-            int fpD = Find_Particle_Space();
+            int Px = Find_Particle_Space();
 
-            Particle_Data[fpD].TypeOfParticle = 10;
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_GUN_FLASH_1;
 
             // The image is 113 to 116 for level shots, plus 4 when aiming up and plus 8 when
             // aiming down. The offsets move the flash to the muzzle.
@@ -574,65 +574,60 @@ namespace Blaster
             if (Player_Gun_Angle < 0) { ImageNum += 4; Coords = Coords + new Vector2(0, -36); } //up
             if (Player_Gun_Angle > 0) { ImageNum += 8; Coords = Coords + new Vector2(-Flash_Direction * 4, +32); } //down
 
-            Particle_Data[fpD].Image = ImageNum;
-            Particle_Data[fpD].Coords = Coords;
-            Particle_Data[fpD].CountDown = 2;
-            Particle_Data[fpD].DirectionX = Flash_Direction;
-            Particle_Data[fpD].Size = Size;
-            Particle_Data[fpD].Velocity = new Vector2(0, Player_Velocity.Y);
-            Particle_Data[fpD].AlphaValue = 1;
+            Particle_Data[Px].Image = ImageNum;
+            Particle_Data[Px].Coords = Coords;
+            Particle_Data[Px].CountDown = 2;
+            Particle_Data[Px].DirectionX = Flash_Direction;
+            Particle_Data[Px].Size = Size;
+            Particle_Data[Px].Velocity = new Vector2(0, Player_Velocity.Y);
+            Particle_Data[Px].AlphaValue = 1;
 
         }
         private void Create_A_Particle_GunSmoke_1(Vector2 Coords, int Flash_Direction)
         {
-            Random Rand = new Random();
-            int fpD = Find_Particle_Space();
-            // Particle type codes reuse state constants by value: 30 is smoke, 95 is flame and 50
-            // is jetpack.
-            Particle_Data[fpD].TypeOfParticle = GAME_STATE_MENU_CONTROLS;
+            int Px = Find_Particle_Space();
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_GUN_SMOKE_1;
             int ImageNum = 1;
-            Particle_Data[fpD].Image = ImageNum;
-            Particle_Data[fpD].Coords = Coords;
+            Particle_Data[Px].Image = ImageNum;
+            Particle_Data[Px].Coords = Coords;
 
-            Particle_Data[fpD].CountDown = 45;
-            Particle_Data[fpD].DirectionX = Flash_Direction;
-            Particle_Data[fpD].Size = 24;
-            Particle_Data[fpD].Velocity = new Vector2(0, 0);
-            Particle_Data[fpD].AlphaValue = 1;
+            Particle_Data[Px].CountDown = 45;
+            Particle_Data[Px].DirectionX = Flash_Direction;
+            Particle_Data[Px].Size = 24;
+            Particle_Data[Px].Velocity = new Vector2(0, 0);
+            Particle_Data[Px].AlphaValue = 1;
         }
 
         private void Create_A_Particle_FlamerThrower_1(Vector2 Coords, int Flash_Direction)
         {
-            Random Rand = new Random();
-            int fpD = Find_Particle_Space();
-            Particle_Data[fpD].TypeOfParticle = GAME_STATE_GAME_INIT;
+            int Px = Find_Particle_Space();
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_FLAMETHROWER_FIRE_1;
             int ImageNum = 14;
-            Particle_Data[fpD].Image = ImageNum;
-            Particle_Data[fpD].Coords = Coords;
+            Particle_Data[Px].Image = ImageNum;
+            Particle_Data[Px].Coords = Coords;
 
-            Particle_Data[fpD].CountDown = 25;
-            Particle_Data[fpD].DirectionX = Player_Direction_X;
-            Particle_Data[fpD].Size = 20;
-            Particle_Data[fpD].Velocity = new Vector2(Player_Direction_X * 14, 0);
-            Particle_Data[fpD].AlphaValue = 0.8f;
+            Particle_Data[Px].CountDown = 25;
+            Particle_Data[Px].DirectionX = Player_Direction_X;
+            Particle_Data[Px].Size = 20;
+            Particle_Data[Px].Velocity = new Vector2(Player_Direction_X * 14, 0);
+            Particle_Data[Px].AlphaValue = 0.8f;
         }
 
         private void Create_A_Particle_JetPack_1()
         {
-            Random Rand = new Random();
-            int fpD = Find_Particle_Space();
-            Particle_Data[fpD].TypeOfParticle = GAME_STATE_MENU_USERSETUP;
+            int Px = Find_Particle_Space();
+            Particle_Data[Px].TypeOfParticle = Class_Particles.PARTICLE_JETPACK_1;
             int ImageNum = 14;
-            Particle_Data[fpD].Image = ImageNum;
+            Particle_Data[Px].Image = ImageNum;
             // The exhaust spawns behind the player (24 pixels against the facing direction) and 51
             // pixels up. It is shifted back by half the horizontal speed.
-            Particle_Data[fpD].Coords = new Vector2(Player_X + (Player_Direction_X * -24) - (Player_Velocity.X/2), Player_Y - 51);
+            Particle_Data[Px].Coords = new Vector2(Player_X + (Player_Direction_X * -24) - (Player_Velocity.X/2), Player_Y - 51);
 
-            Particle_Data[fpD].CountDown = 25;
-            Particle_Data[fpD].DirectionX = Player_Direction_X;
-            Particle_Data[fpD].Size = 22;
-            Particle_Data[fpD].Velocity = new Vector2(-Player_Direction_X + (Player_Velocity.X/2), 2  );
-            Particle_Data[fpD].AlphaValue = 1;
+            Particle_Data[Px].CountDown = 25;
+            Particle_Data[Px].DirectionX = Player_Direction_X;
+            Particle_Data[Px].Size = 22;
+            Particle_Data[Px].Velocity = new Vector2(-Player_Direction_X + (Player_Velocity.X/2), 2  );
+            Particle_Data[Px].AlphaValue = 1;
         }
 
         #endregion
