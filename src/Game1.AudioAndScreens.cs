@@ -289,7 +289,7 @@ namespace Blaster
             if (Player_X > (400 * 32)) Player_X = (400 * 32);
             Draw_Background();
 
-            Print_Text(100, GAME_STATE_GAME_PAUSED, "N O V A W O R K S", Color.LawnGreen, (float).8, 1, 1);
+            Print_Text(100, 120, "N O V A W O R K S", Color.LawnGreen, (float).8, 1, 1);
 
             int Flash_Text_Small = (int)((double)5.0 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter * 10)));
             Flash_Text_Small = Flash_Text_Small + 5;
@@ -343,7 +343,7 @@ namespace Blaster
         private void Draw_Sun_Still_Alive_Screen()
         {
 
-            Draw_Screen_FX1(GAME_STATE_MENU_MAIN, (float)0.0);
+            Draw_Screen_FX1(20, (float)0.0);
             Draw_Sun_Anim(true);
             // Texture 107 is drawn after the sun so that it layers on top.
             Draw_Screen_FX1(107, (float)0.0);
@@ -371,7 +371,7 @@ namespace Blaster
             Draw_Background();
             Draw_Map_Layer_0and1(1);
 
-            Print_Text(180, GAME_STATE_GAME_PAUSED, "LEVEL " + G_GameLevel + " COMPLETED", Color.GreenYellow, (float).8, 1, 1);
+            Print_Text(180, 120, "LEVEL " + G_GameLevel + " COMPLETED", Color.GreenYellow, (float).8, 1, 1);
 
             int Flash_Text_Small = (int)((double)5.0 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter * 10)));
             Flash_Text_Small = Flash_Text_Small + 5;
@@ -417,10 +417,10 @@ namespace Blaster
 
             for (int i = 0; i < G_GameComplete_Text.Length; i++)
             {
-                // Line i starts i * GAME_STATE_GAME_ENDOFLEVEL pixels below the bottom edge, and
+                // Line i starts i * 150 pixels below the bottom edge, and
                 // the whole block moves up as the scroll position falls. A null entry prints as an
                 // empty line instead of being passed on as null.
-                Print_Text(140, SCREEN_HEIGHT_ACTUAL + (i * GAME_STATE_GAME_ENDOFLEVEL) + (int)G_GameComplete_ScrollingText_Ypos, G_GameComplete_Text[i] ?? "", Color.GreenYellow, (float).6, 1, 1);
+                Print_Text(140, SCREEN_HEIGHT_ACTUAL + (i * 150) + (int)G_GameComplete_ScrollingText_Ypos, G_GameComplete_Text[i] ?? "", Color.GreenYellow, (float).6, 1, 1);
 
             };
 

@@ -97,9 +97,8 @@ namespace Blaster
 
             //Animate
             Baddie_Data[counter].Frame_Walk_Anim += 0.5f;
-            // Uses the player's walk frame limit, so changing that constant also changes this
-            // enemy's cycle; the test is > where other kinds use >=.
-            if (Baddie_Data[counter].Frame_Walk_Anim > MAX_PLAYER_ANIM_WALK_FRAME)
+            // The test is > where other kinds use >=.
+            if (Baddie_Data[counter].Frame_Walk_Anim > 16)
                 Baddie_Data[counter].Frame_Walk_Anim = 0;
 
             //Die
@@ -739,7 +738,7 @@ namespace Blaster
 
             //Animate
             Baddie_Data[counter].Frame_Walk_Anim += tempAnimSpeed;
-            if (Baddie_Data[counter].Frame_Walk_Anim >= MAX_PLAYER_ANIM_WALK_FRAME)
+            if (Baddie_Data[counter].Frame_Walk_Anim >= 16)
                 Baddie_Data[counter].Frame_Walk_Anim = 0;
 
             //Die
@@ -819,7 +818,7 @@ namespace Blaster
 
             //Animate
             Baddie_Data[counter].Frame_Walk_Anim += tempAnimSpeed;
-            if (Baddie_Data[counter].Frame_Walk_Anim >= MAX_PLAYER_ANIM_WALK_FRAME)
+            if (Baddie_Data[counter].Frame_Walk_Anim >= 16)
                 Baddie_Data[counter].Frame_Walk_Anim = 0;
 
             //Die
@@ -899,7 +898,7 @@ namespace Blaster
 
             //Animate
             Baddie_Data[counter].Frame_Walk_Anim += tempAnimSpeed;
-            if (Baddie_Data[counter].Frame_Walk_Anim >= MAX_PLAYER_ANIM_WALK_FRAME)
+            if (Baddie_Data[counter].Frame_Walk_Anim >= 16)
                 Baddie_Data[counter].Frame_Walk_Anim = 0;
 
             //Die

@@ -45,9 +45,9 @@ namespace Blaster
                 Temp_Answer = Check_Map_Value_Layer_1((Block_Location_x * 64) + 32, ((Block_Location_y + 1 + ii) * 64));
                 if (Temp_Answer != 0) return;
 
-                // MAP_HEIGHT is written as the vertical beam tile and 0 clears it, so the same
+                // 240 is written as the vertical beam tile and 0 clears it, so the same
                 // walk both draws and erases the beam.
-                if (Block_Sw_Value != 0) Set_A_Block(Block_Location_x, Block_Location_y + 1 + ii, 2, MAP_HEIGHT);
+                if (Block_Sw_Value != 0) Set_A_Block(Block_Location_x, Block_Location_y + 1 + ii, 2, 240);
                 else Set_A_Block(Block_Location_x, Block_Location_y + 1 + ii, 2, 0);
             }
         }
@@ -73,14 +73,14 @@ namespace Blaster
                 Temp_Answer = Check_Map_Value_Layer_1((Block_Location_x * 64) + 32, ((Block_Location_y - 1 - ii) * 64));
                 if (Temp_Answer != 0) return;
 
-                if (Block_Sw_Value != 0) Set_A_Block(Block_Location_x, Block_Location_y - 1 - ii, 2, MAP_HEIGHT);
+                if (Block_Sw_Value != 0) Set_A_Block(Block_Location_x, Block_Location_y - 1 - ii, 2, 240);
                 else Set_A_Block(Block_Location_x, Block_Location_y - 1 - ii, 2, 0);
             }
         }
 
         /// <summary>
         /// Horizontal beams probe the left edge of each tile and its vertical centre (+32). They
-        /// write MAP_HEIGHT+1 rather than MAP_HEIGHT, so the vertical and horizontal beam values
+        /// write 241 rather than 240, so the vertical and horizontal beam values
         /// stay distinct.
         /// </summary>
         private void Block_CreateRemove_Electric_RIGHT(int Block_Location_x, int Block_Location_y, int Block_Sw_Value)
@@ -100,7 +100,7 @@ namespace Blaster
                 Temp_Answer = Check_Map_Value_Layer_1((Block_Location_x + 1 + ii) * 64, (Block_Location_y * 64)+32);
                 if (Temp_Answer != 0) return;
 
-                if (Block_Sw_Value != 0) Set_A_Block(Block_Location_x + 1 + ii, Block_Location_y, 2, MAP_HEIGHT+1);
+                if (Block_Sw_Value != 0) Set_A_Block(Block_Location_x + 1 + ii, Block_Location_y, 2, 241);
                 else Set_A_Block(Block_Location_x + 1 + ii, Block_Location_y, 2, 0);
             }
         }
@@ -124,7 +124,7 @@ namespace Blaster
                 Temp_Answer = Check_Map_Value_Layer_1((Block_Location_x - 1 - ii) * 64, (Block_Location_y * 64) + 32);
                 if (Temp_Answer != 0) return;
 
-                if (Block_Sw_Value != 0) Set_A_Block(Block_Location_x - 1 - ii, Block_Location_y, 2, MAP_HEIGHT + 1);
+                if (Block_Sw_Value != 0) Set_A_Block(Block_Location_x - 1 - ii, Block_Location_y, 2, 241);
                 else Set_A_Block(Block_Location_x - 1 - ii, Block_Location_y, 2, 0);
             }
         }
@@ -145,7 +145,7 @@ namespace Blaster
             // The texture slot is found from the base constant plus the active graphics set, with
             // each layer set 10 slots further on. The choice of graphics set and layer therefore
             // depends on that spacing in Textures.
-            spriteBatch.Draw(Textures[(GAME_STATE_MENU_HIGHSCORES + G_GraphicsSet_InUse) + LayerSetToUse * 10], new Rectangle(Screen_X, Screen_Y, 64, 64), new Rectangle(Display_Set_X * 64, Display_Set_Y * 64, 64, 64), Block_Color);
+            spriteBatch.Draw(Textures[(40 + G_GraphicsSet_InUse) + LayerSetToUse * 10], new Rectangle(Screen_X, Screen_Y, 64, 64), new Rectangle(Display_Set_X * 64, Display_Set_Y * 64, 64, 64), Block_Color);
 
             spriteBatch.End();
 

@@ -915,9 +915,9 @@ namespace Blaster
                 // Only the low 8 bits are read back as the image, matching the 8-bit image field
                 // written when packing.
                 Baddie_Data[counter].Image = (int)(Coordinates & 0xFF);
-                // Health defaults to BADDIE_MAX_DATA, and the image-specific values below then
+                // Health defaults to 200, and the image-specific values below then
                 // override it for special enemies and bosses.
-                Baddie_Data[counter].Health = BADDIE_MAX_DATA;
+                Baddie_Data[counter].Health = 200;
 
                 // Special monsters
                 if (Baddie_Data[counter].Image == 2) Baddie_Data[counter].Health = 400;

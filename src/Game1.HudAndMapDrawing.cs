@@ -19,13 +19,13 @@ namespace Blaster
                 null
             );
 
-            int x = GAME_STATE_GAME_INTRO;
+            int x = 100;
             int y = 520;
 
             int f = (G_Frame_Counter / 5) % 7;
 
             spriteBatch.Draw(
-                Textures[GAME_STATE_GAME_INTRO],
+                Textures[100],
                 new Rectangle(x, y, 128, 128),
                 new Rectangle(f * 128, 0, 128, 128),
                 Color.White
@@ -51,9 +51,9 @@ namespace Blaster
                 {
 
                     spriteBatch.Draw(
-                        Textures[GAME_STATE_GAME_INTRO],
-                        new Rectangle(x + GAME_STATE_MENU_CONTROLS, y + 15 + (i * 8), 64, 8),
-                        new Rectangle(896, 982, 64, GAME_STATE_MENU_MAIN),
+                        Textures[100],
+                        new Rectangle(x + 30, y + 15 + (i * 8), 64, 8),
+                        new Rectangle(896, 982, 64, 20),
                         col
                     );
                 }
@@ -66,9 +66,9 @@ namespace Blaster
                 {
 
                     spriteBatch.Draw(
-                        Textures[GAME_STATE_GAME_INTRO],
+                        Textures[100],
                         new Rectangle(x + 6, y + 41 + (i * 4), 32, 8),
-                        new Rectangle(896, 982, 64, GAME_STATE_MENU_MAIN),
+                        new Rectangle(896, 982, 64, 20),
                         Color.GreenYellow
                     );
                 }
@@ -82,9 +82,9 @@ namespace Blaster
                 {
 
                     spriteBatch.Draw(
-                        Textures[GAME_STATE_GAME_INTRO],
+                        Textures[100],
                         new Rectangle(x + 6 + 83, y + 41 + (i * 4), 32, 8),
-                        new Rectangle(896, 982, 64, GAME_STATE_MENU_MAIN),
+                        new Rectangle(896, 982, 64, 20),
                         Color.LightGreen
                     );
                 }
@@ -104,7 +104,7 @@ namespace Blaster
                 null
             );
 
-            int x = GAME_STATE_GAME_INTRO;
+            int x = 100;
             int y = 520;
 
             int frame = (G_Frame_Counter / 5) % 7;
@@ -130,9 +130,9 @@ namespace Blaster
                     col.B = (byte)((i * 25));
 
                     spriteBatch.Draw(
-                        Textures[GAME_STATE_GAME_INTRO],
+                        Textures[100],
                         new Rectangle(x - 16, y + 15 + (i * 8), 64 , 16),
-                        new Rectangle(896, 982, 64, GAME_STATE_MENU_MAIN),
+                        new Rectangle(896, 982, 64, 20),
                         col
                     );
                 }
@@ -151,9 +151,9 @@ namespace Blaster
                     col.R = (byte)((i * 25));
 
                     spriteBatch.Draw(
-                        Textures[GAME_STATE_GAME_INTRO],
+                        Textures[100],
                         new Rectangle(x + 28, y + 15 + (i * 8), 64, 16),
-                        new Rectangle(896, 982, 64, GAME_STATE_MENU_MAIN),
+                        new Rectangle(896, 982, 64, 20),
                         col
                     );
                 }
@@ -162,14 +162,14 @@ namespace Blaster
 
             // The frame overlays are drawn after the bars in the same batch.
             spriteBatch.Draw(
-                Textures[GAME_STATE_GAME_INTRO],
+                Textures[100],
                 new Rectangle(x, y, 44, 128),
                 new Rectangle((frame * 128) + 32 + 10, 0, 54, 128),
                 Color.White
             );
 
             spriteBatch.Draw(
-                Textures[GAME_STATE_GAME_INTRO],
+                Textures[100],
                 new Rectangle(x + 44, y, 35, 128),
                 new Rectangle((frame * 128) + 32 + 10, 0, 45, 128),
                 Color.White
@@ -240,7 +240,7 @@ namespace Blaster
 
 
             spriteBatch.Draw(
-                Textures[GAME_STATE_GAME_INTRO],
+                Textures[100],
                 new Rectangle(x, y + 64, size, size),
                 new Rectangle((u * 128), 64 + (v * 128), 128, 128),
                 Color.White
@@ -249,7 +249,7 @@ namespace Blaster
             spriteBatch.End();
 
 			//Lives Text
-            x = MAP_HEIGHT;
+            x = 240;
             y = 529;
 
             Print_Text(
@@ -427,7 +427,7 @@ namespace Blaster
 			}
 
 
-			int Frame_Adder = GAME_STATE_MENU_CONTROLS;
+			int Frame_Adder = 30;
 			SpriteEffects effect = SpriteEffects.None;
 
 			if (Player_Direction_X > 0) { effect = SpriteEffects.FlipHorizontally; }
@@ -565,18 +565,18 @@ namespace Blaster
 
                     if (Player_Weapon_Primary == 2)
                     {
-                        atk = GAME_STATE_MENU_MAIN;
+                        atk = 20;
 
                         // At zero angle the weapon plays a 17-frame loop advancing every 2 frames.
                         // Otherwise it shows a single frame.
-                        if (Player_Gun_Angle == 0) { atk = GAME_STATE_MENU_MAIN + (((int)G_Frame_Counter / 2) % 17); }
+                        if (Player_Gun_Angle == 0) { atk = 20 + (((int)G_Frame_Counter / 2) % 17); }
                     }
 
                     if (Player_Weapon_Primary == 3) //Granades - OLD
                     {
-                        atk = GAME_STATE_MENU_HIGHSCORES;
+                        atk = 40;
 
-                        if (Player_Gun_Angle == 0) { atk = GAME_STATE_MENU_HIGHSCORES + (((int)G_Frame_Counter / 2) % 17); }
+                        if (Player_Gun_Angle == 0) { atk = 40 + (((int)G_Frame_Counter / 2) % 17); }
                     }
 
                     if (Player_Weapon_Primary == 4)
@@ -738,14 +738,14 @@ namespace Blaster
             );
 
 			spriteBatch.Draw(
-                Textures[GAME_STATE_MENU_MAIN + G_GraphicsSet_InUse],
+                Textures[20 + G_GraphicsSet_InUse],
                 new Rectangle(0, 0, SCREEN_WIDTH_ACTUAL - off, SCREEN_HEIGHT_ACTUAL),
                 new Rectangle(off, 0, SCREEN_WIDTH_ACTUAL - off, SCREEN_HEIGHT_ACTUAL),
                 Color.White
             );
 
 			spriteBatch.Draw(
-                Textures[GAME_STATE_MENU_MAIN + G_GraphicsSet_InUse],
+                Textures[20 + G_GraphicsSet_InUse],
                 new Rectangle(SCREEN_WIDTH_ACTUAL - off, 0, off, SCREEN_HEIGHT_ACTUAL),
                 new Rectangle(0, 0, off, SCREEN_HEIGHT_ACTUAL),
                 Color.White
@@ -755,14 +755,14 @@ namespace Blaster
             off = (int)((Player_X) / 3.0f);
             off %= 1280 + 1;
             spriteBatch.Draw(
-                Textures[GAME_STATE_MENU_CONTROLS + G_GraphicsSet_InUse],
+                Textures[30 + G_GraphicsSet_InUse],
                 new Rectangle(0, 0, SCREEN_WIDTH_ACTUAL - off, SCREEN_HEIGHT_ACTUAL),
                 new Rectangle(off, 0, SCREEN_WIDTH_ACTUAL - off, SCREEN_HEIGHT_ACTUAL),
                 Color.White
             );
 
             spriteBatch.Draw(
-                Textures[GAME_STATE_MENU_CONTROLS + G_GraphicsSet_InUse],
+                Textures[30 + G_GraphicsSet_InUse],
                 new Rectangle(SCREEN_WIDTH_ACTUAL - off, 0, off, SCREEN_HEIGHT_ACTUAL),
                 new Rectangle(0, 0, off, SCREEN_HEIGHT_ACTUAL),
                 Color.White
@@ -801,7 +801,7 @@ namespace Blaster
             for (k = 0; k <= 12; ++k)
             {
                 //screen when columns loop
-                for (int l = 0; l <= GAME_STATE_MENU_MAIN; ++l)
+                for (int l = 0; l <= 20; ++l)
                 {
 
                     //read the map value
@@ -809,11 +809,11 @@ namespace Blaster
                     // The indices are clamped to the 400 x 240 map, so off-map cells repeat the
                     // edge tile instead of indexing past the array.
                     if (i < 0) i = 0;
-                    if (i > 399) i = 399;
+                    if (i > MAP_WIDTH - 1) i = MAP_WIDTH - 1;
 
                     j = map_y + k;
                     if (j < 0) j = 0;
-                    if (j > 240 - 1) j = 240 - 1;
+                    if (j > MAP_HEIGHT - 1) j = MAP_HEIGHT - 1;
 
                     // The cell is cast to int before the shift, so any bits above 31 are dropped
                     // before a layer byte is extracted.
@@ -835,11 +835,11 @@ namespace Blaster
                     //read the map value
                     i = map_x + l;
                     if (i < 0) i = 0;
-                    if (i > 399) i = 399;
+                    if (i > MAP_WIDTH - 1) i = MAP_WIDTH - 1;
 
                     j = map_y + k;
                     if (j < 0) j = 0;
-                    if (j > 240 - 1) j = 240 - 1;
+                    if (j > MAP_HEIGHT - 1) j = MAP_HEIGHT - 1;
 
                     the_data = (int)Map_Data[i, j];
                     the_data &= 255;
@@ -950,11 +950,11 @@ namespace Blaster
                     //read the map value
                     i = map_x + l;
                     if (i < 0) i = 0;
-                    if (i > 399) i = 399;
+                    if (i > MAP_WIDTH - 1) i = MAP_WIDTH - 1;
 
                     j = map_y + k;
                     if (j < 0) j = 0;
-                    if (j > 240 - 1) j = 240 - 1;
+                    if (j > MAP_HEIGHT - 1) j = MAP_HEIGHT - 1;
 
                     // The pickup layer is drawn last in this pass, so pickups sit over both block
                     // layers.
@@ -1001,17 +1001,17 @@ namespace Blaster
             for (k = 0; k <= 12; ++k)
             {
                 //screen when columns loop
-                for (int l = 0; l <= GAME_STATE_MENU_MAIN; ++l)
+                for (int l = 0; l <= 20; ++l)
                 {
 
                     //read the map value
                     i = map_x + l;
                     if (i < 0) i = 0;
-                    if (i > 399) i = 399;
+                    if (i > MAP_WIDTH - 1) i = MAP_WIDTH - 1;
 
                     j = map_y + k;
                     if (j < 0) j = 0;
-                    if (j > 240 - 1) j = 240 - 1;
+                    if (j > MAP_HEIGHT - 1) j = MAP_HEIGHT - 1;
 
                     the_data = (int)Map_Data[i, j];
                     the_data = (int)(the_data >> 16);
@@ -1031,7 +1031,7 @@ namespace Blaster
                         )
                         {
                             //animated block!
-                            if (the_data == MAP_HEIGHT)
+                            if (the_data == 240)
                             {
                                 Draw_Animated_Block(
                                     0,

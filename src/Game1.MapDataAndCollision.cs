@@ -213,7 +213,7 @@ namespace Blaster
                 Rectangle_W = 256;
                 Rectangle_H = 64;
                 // The incoming frame is ignored here, so this id always shows the same cell.
-                Frame_Walk_Anim = MAX_PLAYER_ANIM_WALK_FRAME;
+                Frame_Walk_Anim = 16;
                 XPos = (int)Frame_Walk_Anim % 4 * Rectangle_W;
                 // The 11-row offset uses 64-pixel rows, so frame 0 starts at y 704 on texture 82.
                 YPos = (11 + (int)Frame_Walk_Anim / 4) * Rectangle_H;
@@ -321,10 +321,10 @@ namespace Blaster
 
             // The id compared here and the texture used are game-state constants, so changing
             // those constants also changes which enemy this draws.
-            if (Image == GAME_STATE_MENU_MAIN)
+            if (Image == 20)
             {
                 //Drawing Boss1 Idle
-                TextureID = GAME_STATE_GAME_INIT_AFTER_MAINMENU;
+                TextureID = 90;
                 Rectangle_W = 640;
                 Rectangle_H = 448;
                 XPos = 0;
@@ -343,7 +343,7 @@ namespace Blaster
             if (Image == 21)
             {
                 //Drawing Boss1 Idle
-                TextureID = GAME_STATE_GAME_INIT_AFTER_MAINMENU;
+                TextureID = 90;
                 Rectangle_W = 128;
                 Rectangle_H = 128;
                 XPos = 0;
@@ -367,7 +367,7 @@ namespace Blaster
             if (Image == 22)
             {
                 //Drawing Boss1 Warn
-                TextureID = GAME_STATE_GAME_INIT_AFTER_MAINMENU;
+                TextureID = 90;
                 Rectangle_W = 128;
                 Rectangle_H = 128;
                 XPos = 0;

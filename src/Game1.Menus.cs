@@ -310,8 +310,8 @@ namespace Blaster
             {
                 // LoopX / 10 is integer division, so the phase only steps once every 10 columns,
                 // giving bands 10 pixels wide.
-                ScaleX = (int)((int)(MAX_PLAYER_ANIM_WALK_FRAME * Ripple_Scale) * Math.Sin(MathHelper.ToRadians((LoopX / 10) + (G_Frame_Counter * 2))));
-                ScaleY = 976 - (int)(MAX_PLAYER_ANIM_WALK_FRAME * Ripple_Scale) + (int)((int)(MAX_PLAYER_ANIM_WALK_FRAME * Ripple_Scale) * Math.Cos(MathHelper.ToRadians((LoopX / 20) + (G_Frame_Counter * 2))));
+                ScaleX = (int)((int)(16 * Ripple_Scale) * Math.Sin(MathHelper.ToRadians((LoopX / 10) + (G_Frame_Counter * 2))));
+                ScaleY = 976 - (int)(16 * Ripple_Scale) + (int)((int)(16 * Ripple_Scale) * Math.Cos(MathHelper.ToRadians((LoopX / 20) + (G_Frame_Counter * 2))));
                 if (ScaleX > 1280) ScaleX = 1280;
 
                 LightColor = Color.White; 

@@ -39,7 +39,7 @@ namespace Blaster
 
             Draw_Background();
 
-            Print_Text(GAME_STATE_GAME_OVER, GAME_STATE_GAME_INTRO, "B L A S T E R", Color.White, 1.15f, 0, 1);
+            Print_Text(140, 100, "B L A S T E R", Color.White, 1.15f, 0, 1);
 
             // Pulsate is in 0..10. Divided by 700 it adds at most about 0.014 to the text scale.
             int Pulsate = (int)(5 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter * 10)));
@@ -147,17 +147,17 @@ namespace Blaster
             if (G_IntroAnim_Counter < (3 * TimeBetweenAnimations))
             {
                 G_IntroAnim_Text = "WHILE FLYING THROUGH SPACE";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
+                Draw_StoryBoard_BackDrop(20);
 
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
+                Draw_StoryBoard_Frame(110, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
                 float OffsetY = (float)(7 * Math.Sin(MathHelper.ToRadians((float)(G_Frame_Counter * 4))));
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, 7, new Vector2(0, OffsetY));
+                Draw_StoryBoard_Frame(110, 7, new Vector2(0, OffsetY));
             }
 
             if ((G_IntroAnim_Counter >= (3 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (12 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "A STRANGE PLANET IS FOUND";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
+                Draw_StoryBoard_BackDrop(20);
 
                 Draw_StoryBoard_Part(111, 0, 0, 256, 256, 256, 256, 1);
                 if (G_IntroAnim_Counter >= (4 * TimeBetweenAnimations))
@@ -229,11 +229,11 @@ namespace Blaster
             if ((G_IntroAnim_Counter >= (16 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (19 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "M A Y D A Y      M A Y D A Y      M A Y D A Y";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
+                Draw_StoryBoard_BackDrop(20);
 
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
+                Draw_StoryBoard_Frame(110, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
                 float OffsetY = (float)(11 * Math.Sin(MathHelper.ToRadians((float)(G_Frame_Counter * 8))));
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, 7, new Vector2(0, OffsetY));
+                Draw_StoryBoard_Frame(110, 7, new Vector2(0, OffsetY));
 
                 // Dividing by 3 rather than 5 runs this 16-cell animation faster than the scanner
                 // cells.
@@ -249,10 +249,10 @@ namespace Blaster
                 Draw_StoryBoard_Part(112, 0, 128 + (int)OffsetY, (x * 128), (y * 128), 128, 128, 1);
             }
 
-            if ((G_IntroAnim_Counter >= (19 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (GAME_STATE_MENU_USERSETUP * TimeBetweenAnimations)))
+            if ((G_IntroAnim_Counter >= (19 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (50 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "SETTING COURSE TOWARDS STRANGE PLANET";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
+                Draw_StoryBoard_BackDrop(20);
 
                 Draw_StoryBoard_Part(111, 0, 0, 256, 256, 256, 256, 1);
 
@@ -273,14 +273,14 @@ namespace Blaster
                         // Setting the counter to the next section's lower bound hands over
                         // cleanly. On the next call the new section's range test passes and this
                         // one's fails.
-                        G_IntroAnim_Counter = GAME_STATE_MENU_USERSETUP * TimeBetweenAnimations;
+                        G_IntroAnim_Counter = 50 * TimeBetweenAnimations;
                     }
                 }
             }
-            if ((G_IntroAnim_Counter >= (GAME_STATE_MENU_USERSETUP * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (53 * TimeBetweenAnimations)))
+            if ((G_IntroAnim_Counter >= (50 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (53 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "NEED CRYSTALS TO REPAIR SHIP";
-                float Radius = (G_IntroAnim_Counter - (GAME_STATE_MENU_USERSETUP * TimeBetweenAnimations));
+                float Radius = (G_IntroAnim_Counter - (50 * TimeBetweenAnimations));
                 Radius = Radius / (30f);
                 Draw_StoryBoard_Part(111, 0, 0, 0, 0, 512, 256, Radius);
                 Draw_StoryBoard_Part(111, 320, 128, 512, 0, 256, 128, Radius);
@@ -293,7 +293,7 @@ namespace Blaster
                 Draw_StoryBoard_Part(111, 24, 202, (x * 128), 768 + (y * 128), 128, 128, 1);
 
 
-                if ((G_IntroAnim_Counter >= (GAME_STATE_MENU_USERSETUP * TimeBetweenAnimations)) & (((G_Frame_Counter / 4) % 4) != 0))
+                if ((G_IntroAnim_Counter >= (50 * TimeBetweenAnimations)) & (((G_Frame_Counter / 4) % 4) != 0))
                 {
                     Draw_StoryBoard_Part_HalfSize(111, 655, 32, 0, 384, 256, 128, 1);
                 }
@@ -303,8 +303,8 @@ namespace Blaster
             if ((G_IntroAnim_Counter >= (53 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (59 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "PREPARE FOR IMPACT";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_CONTROLS);
+                Draw_StoryBoard_BackDrop(20);
+                Draw_StoryBoard_BackDrop(30);
 
                 if (G_IntroAnim_Counter >= (53 * TimeBetweenAnimations))
                 {
@@ -323,18 +323,18 @@ namespace Blaster
                     {
                         // The next call then lands in the "GOING DOWN" range instead of finishing
                         // this section's range.
-                        G_IntroAnim_Counter = GAME_STATE_GAME_INTRO * TimeBetweenAnimations;
+                        G_IntroAnim_Counter = 100 * TimeBetweenAnimations;
                     }
                 }
             }
 
-            if ((G_IntroAnim_Counter >= (GAME_STATE_GAME_INTRO * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (GAME_STATE_EDITOR_BADDIES * TimeBetweenAnimations)))
+            if ((G_IntroAnim_Counter >= (100 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (600 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "GOING DOWN";
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, 4 + ((G_Frame_Counter / 5) % 3), new Vector2(0, 0));
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
+                Draw_StoryBoard_Frame(110, 4 + ((G_Frame_Counter / 5) % 3), new Vector2(0, 0));
+                Draw_StoryBoard_Frame(110, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
                 float OffsetY = (float)(7 * Math.Sin(MathHelper.ToRadians((float)(G_Frame_Counter * 4))));
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, 7, new Vector2(0, OffsetY));
+                Draw_StoryBoard_Frame(110, 7, new Vector2(0, OffsetY));
 
                 int i = (G_IntroAnim_Counter / 3) % 16;
                 int x = (i % 8);
@@ -391,8 +391,8 @@ namespace Blaster
             if ((G_IntroAnim_Counter >= (7 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (10 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "TAKE OFF";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_CONTROLS);
+                Draw_StoryBoard_BackDrop(20);
+                Draw_StoryBoard_BackDrop(30);
 
                 if (G_IntroAnim_Counter >= (TimeBetweenAnimations * 7))
                 {
@@ -420,24 +420,24 @@ namespace Blaster
                     int y = (i / 4);
 
                     Draw_StoryBoard_Part(112, (int)XPosition - 80, (int)YPosition + 70 + 30, (x * 256), (y * 128), 256, 128, 1);
-                    Draw_StoryBoard_Frame_HalfSize(GAME_STATE_GAME_RUNNING, 7, new Vector2(XPosition, YPosition));
+                    Draw_StoryBoard_Frame_HalfSize(110, 7, new Vector2(XPosition, YPosition));
                 }
             }
 
             if ((G_IntroAnim_Counter >= (10 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (15 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "LEAVING ALIEN PLANET";
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, 4 + ((G_Frame_Counter / 5) % 3), new Vector2(0, 0));
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
+                Draw_StoryBoard_Frame(110, 4 + ((G_Frame_Counter / 5) % 3), new Vector2(0, 0));
+                Draw_StoryBoard_Frame(110, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
                 float OffsetY = (float)(7 * Math.Sin(MathHelper.ToRadians((float)(G_Frame_Counter * 4))));
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, 7, new Vector2(0, OffsetY));
+                Draw_StoryBoard_Frame(110, 7, new Vector2(0, OffsetY));
             }
 
             if ((G_IntroAnim_Counter >= (15 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (17 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "LEAVING";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_CONTROLS);
+                Draw_StoryBoard_BackDrop(20);
+                Draw_StoryBoard_BackDrop(30);
 
                 int i = ((G_IntroAnim_Counter - (15 * TimeBetweenAnimations)) / 5);
                 // The index is held at the last frame, 15. It is not allowed to run past the strip
@@ -456,7 +456,7 @@ namespace Blaster
             if ((G_IntroAnim_Counter >= (17 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (19 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "LEAVING ORBIT";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
+                Draw_StoryBoard_BackDrop(20);
 
                 Draw_StoryBoard_Part(111, 0, 0, 256, 256, 256, 256, 1);
 
@@ -478,10 +478,10 @@ namespace Blaster
             if ((G_IntroAnim_Counter >= (19 * TimeBetweenAnimations)) & (G_IntroAnim_Counter < (23000 * TimeBetweenAnimations)))
             {
                 G_IntroAnim_Text = "LEAVING ORBIT";
-                Draw_StoryBoard_BackDrop(GAME_STATE_MENU_MAIN);
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
+                Draw_StoryBoard_BackDrop(20);
+                Draw_StoryBoard_Frame(110, (G_Frame_Counter / 5) % 4, new Vector2(0, 0));
                 float OffsetY = (float)(7 * Math.Sin(MathHelper.ToRadians((float)(G_Frame_Counter * 4))));
-                Draw_StoryBoard_Frame(GAME_STATE_GAME_RUNNING, 7, new Vector2(0, OffsetY));
+                Draw_StoryBoard_Frame(110, 7, new Vector2(0, OffsetY));
             }
 
             // 22 * 70 = 1540 counts. After that the outro only waits for the continue button.

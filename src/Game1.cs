@@ -355,10 +355,9 @@ namespace Blaster
             if (Keys_Current.IsKeyDown(Keys.OemPlus) || mWheel > 1)
             {
                 sticky_key_bool = true;
-                // The first press steps once. After the key has been held for more than 30 frames
-                // (the value of GAME_STATE_MENU_CONTROLS is used as the count), it steps every
-                // frame. The image wraps within 0..255 to fit one byte of the map cell.
-                if (Keys_Previous.IsKeyUp(Keys.OemPlus) || Editor_Sticky_Key_Counter > GAME_STATE_MENU_CONTROLS)
+                // The first press steps once. After the key has been held for more than 30 frames,
+                // it steps every frame. The image wraps within 0..255 to fit one byte of the map cell.
+                if (Keys_Previous.IsKeyUp(Keys.OemPlus) || Editor_Sticky_Key_Counter > 30)
                 {
                     Editor_Block_Image++; if (Editor_Block_Image > 255) Editor_Block_Image = 0;
                 }
@@ -366,7 +365,7 @@ namespace Blaster
             if (Keys_Current.IsKeyDown(Keys.OemMinus) || mWheel < -1)
             {
                 sticky_key_bool = true;
-                if (Keys_Previous.IsKeyUp(Keys.OemMinus) || Editor_Sticky_Key_Counter > GAME_STATE_MENU_CONTROLS)
+                if (Keys_Previous.IsKeyUp(Keys.OemMinus) || Editor_Sticky_Key_Counter > 30)
                 {
                     Editor_Block_Image--; if (Editor_Block_Image < 0) Editor_Block_Image = 255;
                 }
@@ -423,12 +422,11 @@ namespace Blaster
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null);
             if (Editor_Block_Layer != 3)
             {
-                // The texture index is built from the numeric value 40 of
-                // GAME_STATE_MENU_HIGHSCORES, plus 10 per layer and the graphics set. Layer 3
+                // The texture index is 40, plus 10 per layer and the graphics set. Layer 3
                 // ignores the graphics set. The whole 1024x1024 sheet is drawn scaled to 512x512.
-                spriteBatch.Draw(Textures[GAME_STATE_MENU_HIGHSCORES + G_GraphicsSet_InUse + (Editor_Block_Layer*10)], new Rectangle(0, 0, 512, 512), new Rectangle(0, 0, 1024, 1024), Color.White);
+                spriteBatch.Draw(Textures[40 + G_GraphicsSet_InUse + (Editor_Block_Layer*10)], new Rectangle(0, 0, 512, 512), new Rectangle(0, 0, 1024, 1024), Color.White);
             }
-            else spriteBatch.Draw(Textures[GAME_STATE_MENU_HIGHSCORES  + (Editor_Block_Layer * 10)], new Rectangle(0, 0, 512, 512), new Rectangle(0, 0, 1024, 1024), Color.White);
+            else spriteBatch.Draw(Textures[40  + (Editor_Block_Layer * 10)], new Rectangle(0, 0, 512, 512), new Rectangle(0, 0, 1024, 1024), Color.White);
 
             spriteBatch.End();
         }
