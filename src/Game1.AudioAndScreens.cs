@@ -289,25 +289,25 @@ namespace Blaster
             if (Player_X > (400 * 32)) Player_X = (400 * 32);
             Draw_Background();
 
-            Print_Text(100, 120, "N O V A W O R K S", Color.LawnGreen, (float).8, 1, 1);
+            Print_Text(100, 120, "N O V A W O R K S", Color.LawnGreen, .8f, 1, 1);
 
             int Flash_Text_Small = (int)((double)5.0 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter * 10)));
             Flash_Text_Small = Flash_Text_Small + 5;
             Flash_Text_Small = 0;
             Color Flash_Color1 = Color.GreenYellow;
-            Color Flash_Color2 = Flash_Color1 * (float).75;
+            Color Flash_Color2 = Flash_Color1 * .75f;
 
 
-            Print_Text(440, 300, "PROGRAMMING AND SOUND", Flash_Color2, (float).3, 1, 0);
-            Print_Text(400, 360, "- ALEX MORGAN -", Flash_Color1, (float).4 + (float)(Flash_Text_Small / 700f), 1, 1);
-            Print_Text(450, 490, "GRAPHICS AND MUSIC", Flash_Color2, (float).3, 1, 0);
-            Print_Text(400, 550, "- JORDAN REED -", Flash_Color1, (float).4 + (float)(Flash_Text_Small / 700f), 1, 1);
+            Print_Text(440, 300, "PROGRAMMING AND SOUND", Flash_Color2, .3f, 1, 0);
+            Print_Text(400, 360, "- ALEX MORGAN -", Flash_Color1, .4f + Flash_Text_Small / 700f, 1, 1);
+            Print_Text(450, 490, "GRAPHICS AND MUSIC", Flash_Color2, .3f, 1, 0);
+            Print_Text(400, 550, "- JORDAN REED -", Flash_Color1, .4f + Flash_Text_Small / 700f, 1, 1);
 
             // Continue
 
             int Temp_Continue_X = (int)((double)0 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter * 2)));
             int Temp_Continue_Y = (int)((double)20 * Math.Cos(MathHelper.ToRadians(G_Frame_Counter * 2)));
-            Print_Text(1072 + Temp_Continue_X, 538 + Temp_Continue_Y, "a", Color.White, (float).85, 0, 0);
+            Print_Text(1072 + Temp_Continue_X, 538 + Temp_Continue_Y, "a", Color.White, .85f, 0, 0);
         }
         private void Draw_Sun_Anim(bool AliveorDead)
         {
@@ -343,10 +343,10 @@ namespace Blaster
         private void Draw_Sun_Still_Alive_Screen()
         {
 
-            Draw_Screen_FX1(20, (float)0.0);
+            Draw_Screen_FX1(20, 0.0f);
             Draw_Sun_Anim(true);
             // Texture 107 is drawn after the sun so that it layers on top.
-            Draw_Screen_FX1(107, (float)0.0);
+            Draw_Screen_FX1(107, 0.0f);
 
         }
 
@@ -371,29 +371,29 @@ namespace Blaster
             Draw_Background();
             Draw_Map_Layer_0and1(1);
 
-            Print_Text(180, 120, "LEVEL " + G_GameLevel + " COMPLETED", Color.GreenYellow, (float).8, 1, 1);
+            Print_Text(180, 120, "LEVEL " + G_GameLevel + " COMPLETED", Color.GreenYellow, .8f, 1, 1);
 
             int Flash_Text_Small = (int)((double)5.0 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter * 10)));
             Flash_Text_Small = Flash_Text_Small + 5;
             Flash_Text_Small = 0;
             Color Flash_Color1 = Color.GreenYellow;
-            Color Flash_Color2 = Flash_Color1 * (float).75;
+            Color Flash_Color2 = Flash_Color1 * .75f;
 
-            Print_Text(450, 310, "CRYSTALS- 20 PER LIFE", Flash_Color2, (float).2, 1, 0);
-            Print_Text(450, 350, " " + G_Total_Pickups_Crystals + " / " + G_Total_Pickups_Crystals_StartAmount, Flash_Color1, (float).3 + (float)(Flash_Text_Small / 700f), 1, 1);
-            Print_Text(450, 410, "DNA- 4 PER LIFE", Flash_Color2, (float).2, 1, 0);
-            Print_Text(450, 450, " " + G_Total_Pickups_DNA + " / " + G_Total_Pickups_DNA_StartAmount, Flash_Color1, (float).3 + (float)(Flash_Text_Small / 700f), 1, 1);
-            Print_Text(450, 510, "BONUS LIVES", Flash_Color2, (float).2, 1, 0);
+            Print_Text(450, 310, "CRYSTALS- 20 PER LIFE", Flash_Color2, .2f, 1, 0);
+            Print_Text(450, 350, " " + G_Total_Pickups_Crystals + " / " + G_Total_Pickups_Crystals_StartAmount, Flash_Color1, .3f + Flash_Text_Small / 700f, 1, 1);
+            Print_Text(450, 410, "DNA- 4 PER LIFE", Flash_Color2, .2f, 1, 0);
+            Print_Text(450, 450, " " + G_Total_Pickups_DNA + " / " + G_Total_Pickups_DNA_StartAmount, Flash_Color1, .3f + Flash_Text_Small / 700f, 1, 1);
+            Print_Text(450, 510, "BONUS LIVES", Flash_Color2, .2f, 1, 0);
             // Integer division drops leftovers. For example, 45 crystals and 9 DNA give 2 + 2 = 4
             // bonus lives. This only displays the figure and does not change Player_Lives.
-            Print_Text(450, 550, "+ " + (G_Total_Pickups_Crystals / 20 + G_Total_Pickups_DNA / 4), Flash_Color1, (float).3 + (float)(Flash_Text_Small / 700f), 1, 1);
-            Print_Text(450, 620, "TOTAL LIVES: " + Player_Lives, Flash_Color1, (float).4 + (float)(Flash_Text_Small / 700f), 1, 1);
+            Print_Text(450, 550, "+ " + (G_Total_Pickups_Crystals / 20 + G_Total_Pickups_DNA / 4), Flash_Color1, .3f + Flash_Text_Small / 700f, 1, 1);
+            Print_Text(450, 620, "TOTAL LIVES: " + Player_Lives, Flash_Color1, .4f + Flash_Text_Small / 700f, 1, 1);
 
             // Continue
 
             int Temp_Continue_X = (int)((double)0 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter * 2)));
             int Temp_Continue_Y = (int)((double)20 * Math.Cos(MathHelper.ToRadians(G_Frame_Counter * 2)));
-            Print_Text(1072 + Temp_Continue_X, 538 + Temp_Continue_Y, "a", Color.White, (float).85, 0, 0);
+            Print_Text(1072 + Temp_Continue_X, 538 + Temp_Continue_Y, "a", Color.White, .85f, 0, 0);
         }
 
         void Draw_GAME_STATE_GAME_COMPLETED()
@@ -420,7 +420,7 @@ namespace Blaster
                 // Line i starts i * 150 pixels below the bottom edge, and
                 // the whole block moves up as the scroll position falls. A null entry prints as an
                 // empty line instead of being passed on as null.
-                Print_Text(140, SCREEN_HEIGHT_ACTUAL + (i * 150) + (int)G_GameComplete_ScrollingText_Ypos, G_GameComplete_Text[i] ?? "", Color.GreenYellow, (float).6, 1, 1);
+                Print_Text(140, SCREEN_HEIGHT_ACTUAL + (i * 150) + (int)G_GameComplete_ScrollingText_Ypos, G_GameComplete_Text[i] ?? "", Color.GreenYellow, .6f, 1, 1);
 
             };
 
@@ -433,13 +433,13 @@ namespace Blaster
             Flash_Text_Small = Flash_Text_Small + 5;
             Flash_Text_Small = 0;
             Color Flash_Color1 = Color.GreenYellow;
-            Color Flash_Color2 = Flash_Color1 * (float).75;
+            Color Flash_Color2 = Flash_Color1 * .75f;
 
             // Continue
 
             int Temp_Continue_X = (int)((double)0 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter * 2)));
             int Temp_Continue_Y = (int)((double)20 * Math.Cos(MathHelper.ToRadians(G_Frame_Counter * 2)));
-            Print_Text(1072 + Temp_Continue_X, 538 + Temp_Continue_Y, "b", Color.White, (float).85, 0, 0);
+            Print_Text(1072 + Temp_Continue_X, 538 + Temp_Continue_Y, "b", Color.White, .85f, 0, 0);
         }
         private void Draw_GAME_STATE_MENU_USERSETUP()
         {

@@ -864,9 +864,7 @@ namespace Blaster
 
             long Holder_For_Whole_Number = 0;
 
-            // This always packs exactly 200 slots, 0 through 199, regardless of BADDIE_MAX_DATA.
-            // Both arrays must hold at least 200 entries.
-            for (int counter = 0; counter <= 199; counter++)
+            for (int counter = 0; counter < BADDIE_MAX_DATA; counter++)
             {
                 Holder_For_Whole_Number = 0;                                                   // Reset Holder_For_Whole_Number to zero
                 Holder_For_Whole_Number = Baddie_Data[counter].Image;                          // Take 8-Bit [IMAGE] capacity and throw into numhold (Allows values: 0 - 255)
@@ -903,9 +901,7 @@ namespace Blaster
 
 
             long Coordinates = 0;
-            // This unpacks the same fixed 200 slots that Baddie_Classdata_To_RAW writes, so the
-            // two loops must keep the same count.
-            for (int counter = 0; counter <= 199; counter++)
+            for (int counter = 0; counter < BADDIE_MAX_DATA; counter++)
             {
                 Coordinates = Baddie_Raw_Data[counter];
                 // Each slot gets a fresh object, so any runtime state beyond image, health,
