@@ -448,8 +448,8 @@ namespace Blaster
 
         void Draw_GAME_STATE_MENU_USERSETUP_SelectWeapon()
         {
-            int tL = 6;
-            Color[] Text_colors = new Color[tL];
+            int Text_Lines = 6;
+            Color[] Text_colors = new Color[Text_Lines];
 
             GraphicsDevice.Clear(Color.SlateGray);
             
@@ -459,7 +459,7 @@ namespace Blaster
             //  Draws GUI for selecting weapon.
             spriteBatch.Draw(Textures[104], new Rectangle(122, 240, 512, 196), new Rectangle((G_UserSetup_SelectWeapon-1) % 2 *512, 450+(((G_UserSetup_SelectWeapon-1)/2*(196))), 512, 196), Color.White); // selected weapon
 
-            for (int i = 0; i < tL; i++)
+            for (int i = 0; i < Text_Lines; i++)
             {
                 Text_colors[i] = Color.White;
 
@@ -501,10 +501,10 @@ namespace Blaster
         void Draw_GAME_STATE_MENU_USERSETUP_WeaponUpgrade()
         {
 
-            int tL = 15;
-            Color[] Text_colors = new Color[tL];
+            int Text_Lines = 15;
+            Color[] Text_colors = new Color[Text_Lines];
 
-            for (int i = 0; i < tL; i++)
+            for (int i = 0; i < Text_Lines; i++)
             {
 
 

@@ -557,42 +557,42 @@ namespace Blaster
                     // facing left.
                     if (angle_read > 0.28) { angle_read = 0.28f; }
 
-                    int atk = 0;
+                    int Weapon_Frame = 0;
                     if (Player_Weapon_Primary == 1)
                     {
-                        atk = (int)(Player_Anim_Walk_Frame + Frame_Adder);
+                        Weapon_Frame = (int)(Player_Anim_Walk_Frame + Frame_Adder);
                     }
 
                     if (Player_Weapon_Primary == 2)
                     {
-                        atk = 20;
+                        Weapon_Frame = 20;
 
                         // At zero angle the weapon plays a 17-frame loop advancing every 2 frames.
                         // Otherwise it shows a single frame.
-                        if (Player_Gun_Angle == 0) { atk = 20 + (((int)G_Frame_Counter / 2) % 17); }
+                        if (Player_Gun_Angle == 0) { Weapon_Frame = 20 + (((int)G_Frame_Counter / 2) % 17); }
                     }
 
                     if (Player_Weapon_Primary == 3) //Granades - OLD
                     {
-                        atk = 40;
+                        Weapon_Frame = 40;
 
-                        if (Player_Gun_Angle == 0) { atk = 40 + (((int)G_Frame_Counter / 2) % 17); }
+                        if (Player_Gun_Angle == 0) { Weapon_Frame = 40 + (((int)G_Frame_Counter / 2) % 17); }
                     }
 
                     if (Player_Weapon_Primary == 4)
                     {
-                        atk = 60;
+                        Weapon_Frame = 60;
 
-                        if (Player_Gun_Angle == 0) { atk = 60 + (int)(Player_Anim_Walk_Frame + Frame_Adder); }
+                        if (Player_Gun_Angle == 0) { Weapon_Frame = 60 + (int)(Player_Anim_Walk_Frame + Frame_Adder); }
                     }
 
                     //Jump Kick !
-                    if (c != 0) atk = 0;
+                    if (c != 0) Weapon_Frame = 0;
 
                     x += c;
 
-                    u = atk % 10; //A
-                    v = atk / 10; //B
+                    u = Weapon_Frame % 10; //A
+                    v = Weapon_Frame / 10; //B
 
                     if (Player_Direction_X < 0)
                     {
@@ -668,11 +668,11 @@ namespace Blaster
             if (Player_Shield < 25) shield_speed = 5;
 
             // Lower shield animates faster. The sheet cycles through 8 columns by 2 rows.
-            int ff = (G_Frame_Counter * 2) / shield_speed;
+            int Shield_Frame = (G_Frame_Counter * 2) / shield_speed;
 
-            int anim_x = ff % 16;
+            int anim_x = Shield_Frame % 16;
             if (anim_x >= 8) anim_x -= 8;
-            int anim_y = ff % 16 / 8;
+            int anim_y = Shield_Frame % 16 / 8;
 
             int x = (int)Player_X - G_Map_Draw_Start_X;
             int y = (int)Player_Y - G_Map_Draw_Start_Y;
@@ -687,18 +687,18 @@ namespace Blaster
 
             // The sprite shrinks with the shield, from 128 pixels at 100 to 78 at 0. The origin's
             // y grows to keep the shield's bottom anchored.
-            int siz = ((int)(Player_Shield / 2)) + 78;
-            int off = 128 + (128 - siz);
+            int Shield_Size = ((int)(Player_Shield / 2)) + 78;
+            int Shield_Origin_Y = 128 + (128 - Shield_Size);
 
             if (Player_Direction_X >= 0)
             {
                 spriteBatch.Draw(
                     Textures[15],
-                    new Rectangle((int)x, (int)y, siz, siz),
+                    new Rectangle((int)x, (int)y, Shield_Size, Shield_Size),
                     new Rectangle((int)anim_x * 128, 128 + anim_y * 128, 128, 128),
                     colour, //colour mask
                     0, //rotate
-                     new Vector2(80, off),
+                     new Vector2(80, Shield_Origin_Y),
                     effect,
                     0
                 );
@@ -707,11 +707,11 @@ namespace Blaster
             {
                 spriteBatch.Draw(
                     Textures[15],
-                    new Rectangle((int)x, (int)y, siz, siz),
+                    new Rectangle((int)x, (int)y, Shield_Size, Shield_Size),
                     new Rectangle((int)anim_x * 128, 128 + anim_y * 128, 128, 128),
                     colour, //colour mask
                     0, //rotate
-                     new Vector2(48, off),
+                     new Vector2(48, Shield_Origin_Y),
                     effect,
                     0
                 );
