@@ -465,7 +465,7 @@ namespace Blaster
                 }
                 else
                 {
-                    Game_State = 5;
+                    Game_State = GAME_STATE_SPLASH_SCREEN;
                     G_Storage_XBL_UserID = "Guest";
 
                     if (Guide.IsVisible == false) Guide.ShowSignIn(1, false);

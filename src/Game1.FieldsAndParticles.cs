@@ -35,8 +35,8 @@ namespace Blaster
         private int G_GameLevel = 1;
         private int G_GraphicsSet_InUse = 0;
         private int G_BOSS_ActiveBossCounter = 0;
-        private int Game_State = 5;
-        private int Game_State_Previous = 5;
+        private int Game_State = GAME_STATE_SPLASH_SCREEN;
+        private int Game_State_Previous = GAME_STATE_SPLASH_SCREEN;
         private int GameStarting_Countdown = 0;
         private int G_Map_Draw_Start_X = 0;
         private int G_Map_Draw_Start_Y = 0;

@@ -109,13 +109,13 @@ namespace Blaster
             switch (Game_State)
             {
                 //************* INTRO SPLASH ************************
-                case 5: Update_GAME_STATE_SPLASH_SCREEN(); break;
+                case GAME_STATE_SPLASH_SCREEN: Update_GAME_STATE_SPLASH_SCREEN(); break;
                 //***************************************************
 
                 //************* MAIN MENU ***************************
                 case GAME_STATE_MENU_MAIN: Update_GAME_STATE_MENU_MAIN(); break;
                 case GAME_STATE_MENU_CONTROLS: Update_GAME_STATE_MENU_CONTROLS(); break;
-                case 35: Update_GAME_STATE_MENU_CREDITS(); break;
+                case GAME_STATE_MENU_CREDITS: Update_GAME_STATE_MENU_CREDITS(); break;
                 case GAME_STATE_MENU_USERSETUP: Update_GAME_STATE_MENU_USERSETUP(); break;
                 case GAME_STATE_GAME_INIT_AFTER_MAINMENU: Update_GAME_STATE_GAME_INIT_AFTER_MAINMENU(); break;
                 case GAME_STATE_GAME_INIT: Update_GAME_STATE_GAME_INIT(); break;
@@ -125,9 +125,9 @@ namespace Blaster
                 case GAME_STATE_GAME_RUNNING: Update_Game_Running(); break;
                 case GAME_STATE_GAME_PAUSED: Update_GAME_STATE_GAME_PAUSED(); break;
                 case GAME_STATE_PAUSED_CONTROLS: Update_GAME_STATE_PAUSED_CONTROLS(); break;
-                case 130: Update_GAME_STATE_GAME_PLAYER_DIED(); break;
+                case GAME_STATE_GAME_PLAYER_DIED: Update_GAME_STATE_GAME_PLAYER_DIED(); break;
                 case GAME_STATE_GAME_OVER: Update_GAME_STATE_GAME_OVER(); break;
-                case 150: Update_GAME_STATE_GAME_ENDOFLEVEL(); break;
+                case GAME_STATE_GAME_ENDOFLEVEL: Update_GAME_STATE_GAME_ENDOFLEVEL(); break;
                 case GAME_STATE_GAME_ENDOFLEVEL_BONUS: Update_GAME_STATE_GAME_ENDOFLEVEL_BONUS(); break;
                 case GAME_STATE_GAME_OUTRO: Update_GAME_STATE_GAME_OUTRO(); break;
                 case GAME_STATE_GAME_COMPLETED: Update_GAME_STATE_GAME_COMPLETED(); break;
@@ -149,7 +149,7 @@ namespace Blaster
             Update_Rumble();
 
             //Update storage - this allows the high scores to be saved
-            if (Game_State != 5) Update_Storage();
+            if (Game_State != GAME_STATE_SPLASH_SCREEN) Update_Storage();
 
             base.Update(gameTime);
 

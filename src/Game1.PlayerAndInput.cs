@@ -658,8 +658,7 @@ protected override void Draw(GameTime gameTime) {
             Draw_GAME_STATE_GAME_PAUSED();
             break;
 
-        // The controls screen opened from pause uses the pause state plus 5.
-        case GAME_STATE_GAME_PAUSED + 5:
+        case GAME_STATE_PAUSED_CONTROLS:
             Draw_GAME_STATE_MENU_CONTROLS();
             break;
 
