@@ -275,8 +275,7 @@ namespace Blaster
             Temp_Colour_Normal = Temp_Colour_Normal + 3;
             GraphicsDevice.Clear(new Color(Temp_Colour_Normal, Temp_Colour_Normal, Temp_Colour_Normal * 2));
 
-            int Sin_Value_Medium = (int)((double)10 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 5)));
-            float Temp_Cos_Value_Medium = 1 + (float)((Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 4))) * .04);
+            int Sin_Value_Medium = (int)(10 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 5)));
 
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             spriteBatch.End();
@@ -357,8 +356,7 @@ namespace Blaster
             Temp_Colour_Normal = Temp_Colour_Normal + 3;
             GraphicsDevice.Clear(new Color(Temp_Colour_Normal, Temp_Colour_Normal, Temp_Colour_Normal * 2));
 
-            int Sin_Value_Medium = (int)((double)10 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 5)));
-            float Temp_Cos_Value_Medium = 1 + (float)((Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 4))) * .04);
+            int Sin_Value_Medium = (int)(10 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 5)));
 
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             spriteBatch.End();
@@ -402,8 +400,7 @@ namespace Blaster
             Temp_Colour_Normal = Temp_Colour_Normal + 3;
             GraphicsDevice.Clear(new Color(Temp_Colour_Normal, Temp_Colour_Normal, Temp_Colour_Normal * 2));
 
-            int Sin_Value_Medium = (int)((double)10 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 5)));
-            float Temp_Cos_Value_Medium = 1 + (float)((Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 4))) * .04);
+            int Sin_Value_Medium = (int)(10 * Math.Sin(MathHelper.ToRadians(G_Frame_Counter / 5)));
 
            
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);

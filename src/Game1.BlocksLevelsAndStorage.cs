@@ -323,7 +323,6 @@ namespace Blaster
             FileStream Data_File_Stream;
             BinaryReader Data_File_Reader;
 
-            int Map_Value_Values = 0;
             long Map_Raw_Value = 0;
             int Map_X = 0, Map_Y = 0;
 

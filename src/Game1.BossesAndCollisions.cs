@@ -25,7 +25,6 @@ namespace Blaster
             // Set 2d position of baddie to a temp variable
             Vector2 RobotPosition = Baddie_Data[counter].Coords;
             int Face_Direction = Baddie_Data[counter].Face_Direction;
-            float Walk_Speed = 3f;
             float Anim_Speed = 0.5f;
 
             // Set walk animation
@@ -446,7 +445,6 @@ namespace Blaster
             int Image = 25;
             Vector2 AlienPos = Baddie_Data[counter].Coords;
             int Face_Direction = Baddie_Data[counter].Face_Direction;
-            float Walk_Speed = 5f;
             float Anim_Speed = 0.1f;
 
             // Two phases to this boss
@@ -651,10 +649,7 @@ namespace Blaster
         /// <returns>Index of the baddie that was hit, or -1 if none</returns>
         private int Check_Baddie_Collision(Vector2 Check_pxpy, float Check_RadiusOfContact, float Damage_If_Hit)
         {
-            int Bullet_Return = 0;
-
             Vector2 Baddie2D = new Vector2(0, 0);
-            int UP = 1;
             float MagLength = -1;
 
             // Cycle through the baddie array, which begins with index 0 as a dummy return value

@@ -646,8 +646,6 @@ namespace Blaster
         private void Create_Map()
         {
 
-            Random myRandomNo = new Random();
-
             // Loads the fixed test level and its baddies, not a numbered level.
             Load_LevelData("TestLevel2");
             Load_BaddieData("TestLevel2");
