@@ -142,7 +142,7 @@ namespace Blaster
             // rather than any batch sorting.
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
-            // The texture slot is found from the base constant plus the active graphics set, with
+            // The texture slot is found from base slot 40 plus the active graphics set, with
             // each layer set 10 slots further on. The choice of graphics set and layer therefore
             // depends on that spacing in Textures.
             spriteBatch.Draw(Textures[(40 + G_GraphicsSet_InUse) + LayerSetToUse * 10], new Rectangle(Screen_X, Screen_Y, 64, 64), new Rectangle(Display_Set_X * 64, Display_Set_Y * 64, 64, 64), Block_Color);

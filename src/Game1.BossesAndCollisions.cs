@@ -869,14 +869,14 @@ namespace Blaster
                 // + (2 << 8) = 525. An image above 255 would spill into the direction bits.
                 NumberHold = (UInt32)(NumberHold + ((Baddie_Data[counter].Face_Direction + 1) << 8));   // 8-bit [[XXXX FACEDIRECTION]IMAGE]  (allows values: -1, 1)
 
-                UInt32 NumberHoldd;
+                UInt32 NumberHold_Coords;
 
                 // X takes the low 16 bits and Y is shifted into the high 16 bits, so each
                 // coordinate must stay within 0 to 65535 to round-trip. A negative X, or an X of
                 // 65536 or more, carries into Y's bits. For example, X=100 and Y=300 pack to 100 +
                 // (300 << 16) = 19660900.
-                NumberHoldd = (UInt32)(((int)Baddie_Data[counter].Coords.X + (((int)Baddie_Data[counter].Coords.Y) << 16)));
-                Holder_For_Whole_Number = NumberHoldd;
+                NumberHold_Coords = (UInt32)(((int)Baddie_Data[counter].Coords.X + (((int)Baddie_Data[counter].Coords.Y) << 16)));
+                Holder_For_Whole_Number = NumberHold_Coords;
                 // Coordinates go in the upper 32 bits and image/direction in the lower 32 bits.
                 // For example, the coordinate word 19660900 and the image word 525 give (19660900
                 // << 32) + 525.
@@ -927,14 +927,14 @@ namespace Blaster
                 if (Baddie_Data[counter].Image == 26) Baddie_Data[counter].Health = 700;
 
                 UInt32 Holder_One = (UInt32)Coordinates;
-                UInt32 NumberHoldd = (UInt32)((Coordinates >> 32));
+                UInt32 NumberHold_Coords = (UInt32)((Coordinates >> 32));
                 // Four bits are read back and reduced by one, undoing the +1 applied when packing.
                 // A stored 0 returns -1, and a stored 2 returns 1.
                 Baddie_Data[counter].Face_Direction = (int)((Holder_One >> 8) & 15) - 1;
                 // The low 16 bits of the upper word restore X, and the high 16 bits restore Y. For
                 // example, 19660900 gives X=100 and Y=300.
-                Baddie_Data[counter].Coords.X = (UInt32)(NumberHoldd & 0xFFFF);
-                Baddie_Data[counter].Coords.Y = (UInt32)(NumberHoldd >> 16);
+                Baddie_Data[counter].Coords.X = (UInt32)(NumberHold_Coords & 0xFFFF);
+                Baddie_Data[counter].Coords.Y = (UInt32)(NumberHold_Coords >> 16);
             }
         }
     }

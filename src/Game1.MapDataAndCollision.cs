@@ -319,8 +319,6 @@ namespace Blaster
                 }
             }
 
-            // The id compared here and the texture used are game-state constants, so changing
-            // those constants also changes which enemy this draws.
             if (Image == 20)
             {
                 //Drawing Boss1 Idle
