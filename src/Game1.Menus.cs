@@ -20,68 +20,68 @@ namespace Blaster
         {
             int SourceX = 0;
             int SourceY = 0;
-            int TextureNumberOld = 65;
+            int Glyph_Index = 65;
 
             if (Text == " ") { return; }
 
-            if (Text == "0") TextureNumberOld = 0;
-            if (Text == "1") TextureNumberOld = 1;
-            if (Text == "2") TextureNumberOld = 2;
-            if (Text == "3") TextureNumberOld = 3;
-            if (Text == "4") TextureNumberOld = 4;
-            if (Text == "5") TextureNumberOld = 5;
-            if (Text == "6") TextureNumberOld = 6;
-            if (Text == "7") TextureNumberOld = 7;
-            if (Text == "8") TextureNumberOld = 8;
-            if (Text == "9") TextureNumberOld = 9;
-            if (Text == "A") TextureNumberOld = 10;
-            if (Text == "B") TextureNumberOld = 11;
-            if (Text == "C") TextureNumberOld = 12;
-            if (Text == "D") TextureNumberOld = 13;
-            if (Text == "E") TextureNumberOld = 14;
-            if (Text == "F") TextureNumberOld = 15;
-            if (Text == "G") TextureNumberOld = 16;
-            if (Text == "H") TextureNumberOld = 17;
-            if (Text == "I") TextureNumberOld = 18;
-            if (Text == "J") TextureNumberOld = 19;
-            if (Text == "K") TextureNumberOld = 20;
-            if (Text == "L") TextureNumberOld = 21;
-            if (Text == "M") TextureNumberOld = 22;
-            if (Text == "N") TextureNumberOld = 23;
-            if (Text == "O") TextureNumberOld = 24;
-            if (Text == "P") TextureNumberOld = 25;
-            if (Text == "Q") TextureNumberOld = 26;
-            if (Text == "R") TextureNumberOld = 27;
-            if (Text == "S") TextureNumberOld = 28;
-            if (Text == "T") TextureNumberOld = 29;
-            if (Text == "U") TextureNumberOld = 30;
-            if (Text == "V") TextureNumberOld = 31;
-            if (Text == "W") TextureNumberOld = 32;
-            if (Text == "X") TextureNumberOld = 33;
-            if (Text == "Y") TextureNumberOld = 34;
-            if (Text == "Z") TextureNumberOld = 35;
+            if (Text == "0") Glyph_Index = 0;
+            if (Text == "1") Glyph_Index = 1;
+            if (Text == "2") Glyph_Index = 2;
+            if (Text == "3") Glyph_Index = 3;
+            if (Text == "4") Glyph_Index = 4;
+            if (Text == "5") Glyph_Index = 5;
+            if (Text == "6") Glyph_Index = 6;
+            if (Text == "7") Glyph_Index = 7;
+            if (Text == "8") Glyph_Index = 8;
+            if (Text == "9") Glyph_Index = 9;
+            if (Text == "A") Glyph_Index = 10;
+            if (Text == "B") Glyph_Index = 11;
+            if (Text == "C") Glyph_Index = 12;
+            if (Text == "D") Glyph_Index = 13;
+            if (Text == "E") Glyph_Index = 14;
+            if (Text == "F") Glyph_Index = 15;
+            if (Text == "G") Glyph_Index = 16;
+            if (Text == "H") Glyph_Index = 17;
+            if (Text == "I") Glyph_Index = 18;
+            if (Text == "J") Glyph_Index = 19;
+            if (Text == "K") Glyph_Index = 20;
+            if (Text == "L") Glyph_Index = 21;
+            if (Text == "M") Glyph_Index = 22;
+            if (Text == "N") Glyph_Index = 23;
+            if (Text == "O") Glyph_Index = 24;
+            if (Text == "P") Glyph_Index = 25;
+            if (Text == "Q") Glyph_Index = 26;
+            if (Text == "R") Glyph_Index = 27;
+            if (Text == "S") Glyph_Index = 28;
+            if (Text == "T") Glyph_Index = 29;
+            if (Text == "U") Glyph_Index = 30;
+            if (Text == "V") Glyph_Index = 31;
+            if (Text == "W") Glyph_Index = 32;
+            if (Text == "X") Glyph_Index = 33;
+            if (Text == "Y") Glyph_Index = 34;
+            if (Text == "Z") Glyph_Index = 35;
 
-            if (Text == ",") TextureNumberOld = 84;
-            if (Text == ":") TextureNumberOld = 85;
-            if (Text == "-") TextureNumberOld = 86;
-            if (Text == "/") TextureNumberOld = 87;
-            if (Text == "=") TextureNumberOld = 88;
-            if (Text == "+") TextureNumberOld = 89;
+            if (Text == ",") Glyph_Index = 84;
+            if (Text == ":") Glyph_Index = 85;
+            if (Text == "-") Glyph_Index = 86;
+            if (Text == "/") Glyph_Index = 87;
+            if (Text == "=") Glyph_Index = 88;
+            if (Text == "+") Glyph_Index = 89;
 
             // Punctuation only has cells in font block 0. For any other font type the glyph moves
             // six cells on and the font is forced to 0. For example "," goes from 84 to 90.
-            if (TextureNumberOld >= 80 && TextureNumberOld < 96 && Font_Type != 0)
+            if (Glyph_Index >= 80 && Glyph_Index < 96 && Font_Type != 0)
             {
                 Font_Type = 0;
-                TextureNumberOld += 6;
+                Glyph_Index += 6;
             }
 
-            if ((TextureNumberOld >= 0 && TextureNumberOld <= 36) || (TextureNumberOld >= 80 && TextureNumberOld < 96))
+            if ((Glyph_Index >= 0 && Glyph_Index <= 36) || (Glyph_Index >= 80 && Glyph_Index < 96))
             {
                 // The atlas has 16 cells of 64x128 per row. For example "Z" (35) is at x = 3*64 =
                 // 192, y = 2*128 = 256, and "," shifted to 90 is at x = 640, y = 640.
-                SourceX = (TextureNumberOld % 16) * 64;
-                SourceY = (TextureNumberOld / 16) * 128;
+                SourceX = (Glyph_Index % 16) * 64;
+                SourceY = (Glyph_Index / 16) * 128;
 
                 spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null);
                 // Each font type starts 384 pixels (three cell rows) below the previous one. The
@@ -90,22 +90,22 @@ namespace Blaster
                 spriteBatch.End();
             }
 
-            if (Text == "a") TextureNumberOld = 97;
-            if (Text == "b") TextureNumberOld = 98;
+            if (Text == "a") Glyph_Index = 97;
+            if (Text == "b") Glyph_Index = 98;
 
-            if (Text == "x") TextureNumberOld = 120;
-            if (Text == "y") TextureNumberOld = 121;
+            if (Text == "x") Glyph_Index = 120;
+            if (Text == "y") Glyph_Index = 121;
 
             // This test runs after the glyph block, so a digit or capital (0-35) never reaches it.
             // Only a, b, x and y land in 97-128.
-            if (TextureNumberOld >= 97 && TextureNumberOld <= 128)
+            if (Glyph_Index >= 97 && Glyph_Index <= 128)
             {
                 // Button icons sit side by side on pixel row 256, at x 256, 384, 512 and 640,
                 // whatever the font type.
-                if (TextureNumberOld == 97) { SourceX = 256; SourceY = 256; }		//a
-                else if (TextureNumberOld == 120) { SourceX = 384; SourceY = 256; }		//x
-                else if (TextureNumberOld == 121) { SourceX = 512; SourceY = 256; }		//y
-                else if (TextureNumberOld == 98) { SourceX = 640; SourceY = 256; }		//b
+                if (Glyph_Index == 97) { SourceX = 256; SourceY = 256; }		//a
+                else if (Glyph_Index == 120) { SourceX = 384; SourceY = 256; }		//x
+                else if (Glyph_Index == 121) { SourceX = 512; SourceY = 256; }		//y
+                else if (Glyph_Index == 98) { SourceX = 640; SourceY = 256; }		//b
                 
 
 
